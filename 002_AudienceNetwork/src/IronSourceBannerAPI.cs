@@ -1,0 +1,19 @@
+using System;
+
+/// <summary>
+/// Values start at 1, so the default 0 names no member.
+/// </summary>
+public enum IronSourceBannerSize
+{
+    BANNER = 1,
+    LARGE_BANNER = 2,
+    RECTANGLE_BANNER = 3,
+    [Obsolete]
+    TABLET_BANNER = 4,
+    SMART_BANNER = 5,
+}
+
+public enum IronSourceBannerPosition{
+    TOP = 1,
+    BOTTOM = 2,
+}

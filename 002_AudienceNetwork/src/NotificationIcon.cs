@@ -1,0 +1,12 @@
+public enum NotificationIcon
+{
+	/// <summary>
+	/// Bell is 0, so an unset icon reads as Bell.
+	/// </summary>
+	Bell,
+	Clock,
+	Event,
+	Heart,
+	Message,
+	Star
+}

@@ -1,0 +1,152 @@
+using Rennotra;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class Obstacle : MonoBehaviour
+{
+	public enum pushDir
+	{
+		left,
+		right,
+		defaultDir
+	}
+
+	public GameObject obstacleObject;
+
+	private GameObject createdObject;
+
+	private Rigidbody body;
+
+	private TrackScript parentTrack;
+
+	[HideInInspector]
+	public float pushForce = 50f;
+
+	public Obstacle.pushDir dir = Obstacle.pushDir.defaultDir;
+
+	public Obstacle() {
+
+	}
+
+	private void Awake()
+	{
+		// Children are cleared on every Awake, in the editor as well, so only one instance of the
+		// obstacle model exists.
+		IEnumerator enumerator = base.transform.GetEnumerator();
+		try
+		{
+			while (enumerator.MoveNext())
+			{
+				Transform transform = (Transform)enumerator.Current;
+				UnityEngine.Object.DestroyImmediate(transform.gameObject);
+			}
+		}
+		finally
+		{
+			IDisposable disposable;
+			if ((disposable = (enumerator as IDisposable)) != null)
+			{
+				disposable.Dispose();
+			}
+		}
+		if (this.createdObject == null)
+		{
+			this.createdObject = (GameObject)UnityEngine.Object.Instantiate(this.obstacleObject, base.transform);
+			this.createdObject.transform.localPosition = Vector3.zero;
+			Animator componentInChildren = this.createdObject.GetComponent<Animator>();
+			if (componentInChildren)
+			{
+				// A random start time keeps neighbouring obstacles from bobbing in sync.
+				componentInChildren.Play("Bob", 0, UnityEngine.Random.value);
+			}
+			// The current level's mesh and material are swapped in. Any failure, such as no level
+			// loaded in the editor or no renderer, is logged and the prefab's own look is kept.
+			try
+			{
+				Mesh mesh = this.GetMesh();
+				if (mesh != null)
+				{
+					this.createdObject.GetComponentInChildren<MeshFilter>().mesh = mesh;
+				}
+				this.createdObject.GetComponentInChildren<MeshRenderer>().material = The.generateTrack.currentlevel.obstacleMaterial;
+			}
+			catch
+			{
+				Debug.Log("Counldnt find obstacle object");
+			}
+		}
+		if (Application.isPlaying)
+		{
+			// Only non-kinematic bodies are registered as track end points, so static obstacles
+			// are ignored.
+			this.body = base.GetComponentInChildren<Rigidbody>();
+			if (this.body && this.body.isKinematic)
+			{
+				this.body = null;
+			}
+			if (this.body)
+			{
+				this.parentTrack = base.transform.GetComponentInParent<TrackScript>();
+				if (this.parentTrack)
+				{
+					this.parentTrack.endPoints.Add(this.body.transform);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Matches the lowercased instance name. Spellings such as "bouy" must match the prefab names
+	/// exactly. An unknown name or a lookup failure gives null, which keeps the prefab mesh.
+	/// </summary>
+	private Mesh GetMesh()
+	{
+		Mesh result;
+		try
+		{
+			if (this.createdObject.name.ToLower().Contains("big bouy 2"))
+			{
+				result = The.generateTrack.currentlevel.barrel;
+			}
+			else if (this.createdObject.name.ToLower().Contains("big buoy 1"))
+			{
+				result = The.generateTrack.currentlevel.bigBouy;
+			}
+			else if (this.createdObject.name.ToLower().Contains("candy buoy"))
+			{
+				result = The.generateTrack.currentlevel.pole;
+			}
+			else if (this.createdObject.name.ToLower().Contains("net trap"))
+			{
+				result = The.generateTrack.currentlevel.net;
+			}
+			else if (this.createdObject.name.ToLower().Contains("small bouy 1"))
+			{
+				result = The.generateTrack.currentlevel.smallTriangleBouy;
+			}
+			else if (this.createdObject.name.ToLower().Contains("small bouy 2"))
+			{
+				result = The.generateTrack.currentlevel.smallRoundBouy;
+			}
+			else
+			{
+				result = null;
+			}
+		}
+		catch
+		{
+			result = null;
+		}
+		return result;
+	}
+
+	private void Update()
+	{
+		if (Application.isPlaying && this.createdObject)
+		{
+		}
+	}
+}

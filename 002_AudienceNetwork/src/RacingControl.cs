@@ -1,0 +1,51 @@
+using UnityEngine;
+
+public class RacingControl : MonoBehaviour
+{
+    public GameObject botPrefab;
+    public int racerCount;
+    public int lastSpawnFormFinish;
+
+    [HideInInspector]
+    public int racersSpawned;
+
+    public Transform racerParent;
+
+    void Awake()
+    {
+        The.racingControl = this;
+    }
+
+    void Start()
+    {
+        The.player.SetPosition(1 + racerCount);
+
+        if(!Var.tutorialCompleted)
+            racerCount = 0;
+
+    }
+
+
+    public void GenerateRacer(Vector3 position)
+    {
+        if(!Var.tutorialCompleted)
+            return;
+
+        if(racersSpawned < racerCount)
+        {
+            RaycastHit hit;
+            if(Physics.Raycast(position + new Vector3(0f, 1000f, 0f), Vector3.down, out hit, 3000f, (int)The.gameLogic.waterLayer))
+            {
+                position.y = hit.point.y + 1f;
+            }
+
+            GameObject newRacer = (GameObject)Instantiate(botPrefab, position, botPrefab.transform.rotation, racerParent);
+            racersSpawned++;
+
+            if(racersSpawned == racerCount)
+                newRacer.GetComponent<BotBoat>().isBoss = true;
+        }
+            
+            
+    }
+}
