@@ -414,10 +414,10 @@ public class GuiControl : MonoBehaviour
 		// chose before being passed to the ad SDK.
 		if (!KetchappPromo.IsInGDPRCountry())
 		{
-			Var.ketchappGdprOptIn = true;
+			Var.telbetorGdprOptIn = true;
 		}
 
-		HeyzapAds.SetGdprConsent(Var.ketchappGdprOptIn);
+		HeyzapAds.SetGdprConsent(Var.telbetorGdprOptIn);
 		Ads.StartAds();
 	}
 
@@ -425,7 +425,7 @@ public class GuiControl : MonoBehaviour
 	{
 		// Polls on real time every 0.2 s until consent is given, then plays the loading and fade
 		// into the game.
-		while (Var.ketchappGdprOptIn == false)
+		while (Var.telbetorGdprOptIn == false)
 		{
 			yield return new WaitForSecondsRealtime(0.2f);
 		}
@@ -583,7 +583,7 @@ public class GuiControl : MonoBehaviour
 
 	public void CheckGdprState()
 	{
-		if (Var.ketchappGdprOptIn)
+		if (Var.telbetorGdprOptIn)
 		{
 			this.gdprState.color = Color.green;
 		}
@@ -1006,7 +1006,7 @@ public class GuiControl : MonoBehaviour
 		this.optionsMenu.Close(true);
 		// The square ad is fetched two waits early so it is ready when the wait count reaches its
 		// threshold.
-		if (Var.ketchappSquareWaits >= Var.ketchappSquareWaitTime - 2 && !Cheats.noAds && Var.adsEnabled)
+		if (Var.telbetorSquareWaits >= Var.telbetorSquareWaitTime - 2 && !Cheats.noAds && Var.adsEnabled)
 		{
 			KetchappPromo.FetchSquare();
 		}
@@ -1809,13 +1809,13 @@ public class GuiControl : MonoBehaviour
 		// A coin flip picks the account group. The network is then chosen in roughly thirds, with
 		// fallback to whichever networks are not yet followed. If every network is followed, the
 		// links keep their previous values.
-		if (UnityEngine.Random.value > 0.5f && Var.KetchappFollowAvailable())
+		if (UnityEngine.Random.value > 0.5f && Var.TelbetorFollowAvailable())
 		{
 			this.gameOverFollowCompanyText.text = "Northwind Games";
 			float random = UnityEngine.Random.value;
-			if (random < 0.33f || (Var.ketchappInstagramFollow && Var.ketchappTwitterFollow))
+			if (random < 0.33f || (Var.telbetorInstagramFollow && Var.telbetorTwitterFollow))
 			{
-				if (!Var.ketchappFbFollow)
+				if (!Var.telbetorFbFollow)
 				{
 					this.gameOverFollowNetworkImage.sprite = The.resources.sprites.facebookButtonIcon;
 					socialAppLink = Var.facebookAppLinkAndroid;
@@ -1824,9 +1824,9 @@ public class GuiControl : MonoBehaviour
 					return;
 				}
 			}
-			if (random < 0.67f || (Var.ketchappFbFollow || Var.ketchappTwitterFollow))
+			if (random < 0.67f || (Var.telbetorFbFollow || Var.telbetorTwitterFollow))
 			{
-				if (!Var.ketchappInstagramFollow)
+				if (!Var.telbetorInstagramFollow)
 				{
 					this.gameOverFollowNetworkImage.sprite = The.resources.sprites.instagramButtonIcon;
 					socialAppLink = Var.instagramAppLink;
@@ -1835,7 +1835,7 @@ public class GuiControl : MonoBehaviour
 					return;
 				}
 			}
-			if (!Var.ketchappTwitterFollow)
+			if (!Var.telbetorTwitterFollow)
 			{
 				this.gameOverFollowNetworkImage.sprite = The.resources.sprites.twitterButtonIcon;
 				socialAppLink = Var.twitterAppLink;

@@ -139,7 +139,7 @@ public class MissionObjectUI : MonoBehaviour
 				challenge.ToString()
 			}
 		});
-		if (The.gameLogic.gameState != GameState.Menu)
+		if (The.gameLogic.gameState != GameState.MainMenu)
 		{
 			CheckAllComplete();
 		}
@@ -174,7 +174,7 @@ public class MissionObjectUI : MonoBehaviour
 	private void CheckAllComplete()
 	{
 		bool flag = true;
-		MissionObjectUI[] missions = The.missionScreen.missions;
+		List<MissionObjectUI> missions = The.missionScreen.missions;
 		foreach (MissionObjectUI missionObjectUI in missions)
 		{
 			if (!missionObjectUI.complete)

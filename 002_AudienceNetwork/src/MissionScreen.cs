@@ -143,7 +143,7 @@ public partial class MissionScreen : MenuScreen
 		The.guiControl.RefreshCurrency();
 		The.guiControl.HideProgressBar();
 		The.guiControl.UnhideCurrency();
-		if (The.gameLogic.gameState == GameState.Menus)
+		if (The.gameLogic.gameState == GameState.MainMenu)
 		{
 			this.backButton.gameObject.SetActive(this.needsBack);
 			this.closeButton.gameObject.SetActive(true);
@@ -177,7 +177,7 @@ public partial class MissionScreen : MenuScreen
 		{
 			base.StopCoroutine(this.incrementTimerCoroutine);
 		}
-		if (The.gameLogic.gameState == GameState.Menus)
+		if (The.gameLogic.gameState == GameState.MainMenu)
 		{
 			The.guiControl.UnhideProgressBar();
 		}

@@ -41,7 +41,7 @@ public class OptionsMenu : MenuScreen
 	{
 		base.Open(useAnimation, setPreviousMenu);
 		this.removeAdsButton.gameObject.SetActive(false);
-		GameObject.Find("EULA").SetActive(false);
+		GameObject.Find("EULA")?.SetActive(false);
 		ToggleAnimator(this.vibrationToggleAnimator, Vibration.isEnabled, false);
 		ToggleAnimator(this.soundToggleAnimator, Audio.enabled, false);
 		this.removeAdsInactive.SetActive(!Var.adsEnabled);

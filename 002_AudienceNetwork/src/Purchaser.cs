@@ -340,7 +340,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 				}
 			}
 
-			if(MenuScreen.activeScreen == MenuScreen.GetByName("DuckyPopup"))
+			if(MenuScreen.activeScreen == MenuScreen.GetByName("SpecialBoatPopup"))
 			{
 				The.guiControl.specialBoatPopup.CompletePurchase();
 			}

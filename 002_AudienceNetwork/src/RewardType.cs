@@ -1,8 +1,8 @@
 /// <summary>
-/// coins is 0, the default; secondCurrency is 1.
+/// primaryCurrency is 0, the default; secondCurrency is 1.
 /// </summary>
 public enum RewardType
 {
-	coins,
+	primaryCurrency,
 	secondCurrency
 }

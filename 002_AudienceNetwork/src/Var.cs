@@ -134,7 +134,7 @@ public class Var
     public static int rampSpawnGap = 7;
 
     public static int startingLevel = 0;
-    public static double levelCompleteDistance = 0.0;
+    public static float levelCompleteDistance = 0f;
     public static float levelDistanceStart = 0;
 
     public static string defaultiOSShip = "Jetski4";

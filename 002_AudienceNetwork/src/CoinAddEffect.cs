@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The "+coins" popup over the player's boat after flips. Its animator's "Disappear" trigger ends
+/// it.
+/// </summary>
+public class CoinAddEffect : MonoBehaviour
+{
+	public Animator anim;
+
+	public Text text;
+
+	public WorldToCanvasRect worldToCanvasRect;
+
+	/// <summary>
+	/// Follows the boat in the physics step the boat moves in. GuiControl calls it once before the
+	/// popup is shown.
+	/// </summary>
+	public void FixedUpdate()
+	{
+		worldToCanvasRect.worldPosition = The.player.transform.position;
+	}
+}

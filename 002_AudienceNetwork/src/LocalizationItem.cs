@@ -1,0 +1,9 @@
+using System;
+
+[Serializable]
+public class LocalizationItem
+{
+	public string key;
+
+	public string value;
+}

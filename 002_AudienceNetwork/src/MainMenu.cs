@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainMenu : MenuScreen
+{
+	public GameObject shopExclamationMark;
+
+	public GameObject storeExclamationMark;
+}

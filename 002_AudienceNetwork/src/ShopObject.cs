@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopObject : MonoBehaviour
+{
+	public ShipSkin skin;
+}

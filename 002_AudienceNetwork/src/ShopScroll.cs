@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopScroll : MonoBehaviour
+{
+	public bool interactable = true;
+}

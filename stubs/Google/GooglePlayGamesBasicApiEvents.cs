@@ -1,0 +1,5 @@
+// Stand-in for the Google Play Games plug-in (GooglePlayGames.BasicApi.Events), compile-only.
+namespace GooglePlayGames.BasicApi.Events
+{
+	public interface IEvent { }
+}

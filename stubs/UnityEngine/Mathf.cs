@@ -1,0 +1,39 @@
+// Stand-in for the Unity engine's Mathf, written from this project's calls.
+using System;
+
+namespace UnityEngine
+{
+	public static class Mathf
+	{
+		public const float PI = (float)Math.PI;
+		public const float Deg2Rad = PI / 180f;
+
+		public static float Abs(float f) { return Math.Abs(f); }
+		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
+		public static float Tan(float f) { return (float)Math.Tan(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
+
+		public static float Min(float a, float b) { return a < b ? a : b; }
+		public static int Min(int a, int b) { return a < b ? a : b; }
+		public static float Max(float a, float b) { return a > b ? a : b; }
+
+		public static int Max(params int[] values)
+		{
+			int result = 0;
+			for (int i = 0; i < values.Length; i++)
+			{
+				if (i == 0 || values[i] > result)
+				{
+					result = values[i];
+				}
+			}
+			return result;
+		}
+
+		public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
+		public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }
+		public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
+
+		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+	}
+}

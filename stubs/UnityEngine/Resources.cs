@@ -1,0 +1,75 @@
+// Stand-in for the Unity engine's Resources, TextAsset and JsonUtility (files beside the program, System.Text.Json), written from this project's calls.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+	public static class Resources
+	{
+		public static Object Load(string path)
+		{
+			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
+			if (!File.Exists(file))
+			{
+				string dir = Path.GetDirectoryName(file);
+				string[] matches = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(file) + ".*") : new string[0];
+				if (matches.Length == 0)
+				{
+					return null;
+				}
+				file = matches[0];
+			}
+			return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
+		}
+
+		public static Object[] FindObjectsOfTypeAll(Type type)
+		{
+			List<Object> found = new List<Object>();
+			foreach (Object o in Engine.AllObjects(false))
+			{
+				if (type.IsInstanceOfType(o))
+				{
+					found.Add(o);
+				}
+			}
+			Array result = Array.CreateInstance(type, found.Count);
+			for (int i = 0; i < found.Count; i++)
+			{
+				result.SetValue(found[i], i);
+			}
+			return (Object[])result;
+		}
+
+		public static T[] FindObjectsOfTypeAll<T>() where T : Object
+		{
+			return (T[])FindObjectsOfTypeAll(typeof(T));
+		}
+	}
+
+	public class TextAsset : Object
+	{
+		private readonly string content;
+
+		internal TextAsset(string text)
+		{
+			content = text;
+		}
+
+		public override string ToString()
+		{
+			return content;
+		}
+	}
+
+	public static class JsonUtility
+	{
+		private static readonly JsonSerializerOptions options = new JsonSerializerOptions { IncludeFields = true };
+
+		public static T FromJson<T>(string json)
+		{
+			return JsonSerializer.Deserialize<T>(json, options);
+		}
+	}
+}
