@@ -51,6 +51,7 @@ public static partial class GameScene
 		smallBuoy.AddComponent<Rigidbody>().isKinematic = true;
 		Transform line = Model(p, "Buoy Line").transform;
 		tiles = new[] { Tile(p, "Tile A", RampSpawner.Type.Small, bigBuoy, line, PrefabSpawner.SpawnType.OnAwake), Tile(p, "Tile B", RampSpawner.Type.Big, smallBuoy, line, PrefabSpawner.SpawnType.OnStart) };
+		Add<RampSpawner>(tiles[1].transform, "LongRampSpawner").type = RampSpawner.Type.Long;
 		box = Add<MysteryBox>(p, "BOX");
 		box.gameObject.AddComponent<Collider>();
 		box.boxObject = Model(p, "Box Model");

@@ -115,7 +115,7 @@ public static partial class GameScene
 		store.regularOffers = offers;
 		foreach (OfferData data in offers)
 		{
-			StoreCard card = Add<StoreCard>(store.transform, "Card " + data.buttonType);
+			StoreCard card = Add<StoreCard>(store.transform, "Card" + data.buttonType);
 			card.offer = data;
 			card.priceText = Label(card.transform, "Price", "BUY");
 			card.gameObject.AddComponent<Button>().onClick.AddPersistentListener(card, "Click");
