@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Reflection.Emit;
 using UnityEngine;
 using Xunit;
 
@@ -29,9 +31,22 @@ public sealed class GameRun : IDisposable
 		EngineHost.Reset();
 		foreach (Type type in typeof(GuiControl).Assembly.GetTypes().Concat(typeof(Heyzap.HeyzapAds).Assembly.GetTypes().Where(t => t.Namespace == "Heyzap")))
 		{
+			// Statics without an initializer start from their default, as in a new process.
+			foreach (FieldInfo field in type.IsGenericTypeDefinition ? new FieldInfo[0] : type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!field.IsLiteral && !field.IsInitOnly)
+				{
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+				}
+			}
 			if (type.TypeInitializer != null && !type.IsGenericTypeDefinition)
 			{
-				type.TypeInitializer.Invoke(null, null);
+				// TypeInitializer.Invoke skips an initializer that has run: call its body instead.
+				DynamicMethod init = new DynamicMethod("init", null, Type.EmptyTypes, type.Module, true);
+				ILGenerator il = init.GetILGenerator();
+				il.Emit(OpCodes.Call, type.TypeInitializer);
+				il.Emit(OpCodes.Ret);
+				init.Invoke(null, null);
 			}
 		}
 		GameScene.Start();

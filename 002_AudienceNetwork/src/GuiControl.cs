@@ -400,6 +400,7 @@ public class GuiControl : MonoBehaviour
 			Var.bestFlipsInRun = 0;
 			Var.bestEndOfRunScore = 0.0;
 			Var.SaveShopData();
+			Var.SaveData();
 		}
 		else
 		{
@@ -1398,7 +1399,10 @@ public class GuiControl : MonoBehaviour
 			case GameOverType.Crash:
 				break;
 			case GameOverType.LoseRace:
-				Var.lostRaceCount++;
+				if (!scoreAdded)
+				{
+					Var.lostRaceCount++;
+				}
 				Var.lastRaceWasLost = true;
 				break;
 			case GameOverType.WinRace:
@@ -2263,7 +2267,7 @@ public class GuiControl : MonoBehaviour
 		LeanTween.cancel(this.reviveID);
 		LeanTween.delayedCall(0.5f, () =>
 		{
-			this.ShowGameOver(The.gameLogic.gameOverType);
+			this.GameOver(The.gameLogic.gameOverType, 0f);
 		});
 	}
 

@@ -28,17 +28,19 @@ public class OfflineBonus : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Runs at most once per day of year. Consecutive days extend the streak, a gap resets it to 1,
+	/// Runs at most once a day. Consecutive days extend the streak, a gap resets it to 1,
 	/// and Dec 31 to Jan 1 also counts, using 366 when the stored year is a leap year. A same-year
 	/// earlier day leaves the count unchanged.
 	/// </summary>
 	public void SetDaysInARow()
 	{
 		int initialDay = DateTime.Now.DayOfYear;
-		if (initialDay == Var.lastDay)
+		if (initialDay == Var.lastDay && DateTime.Now.Year == Var.currentYear)
 		{
 			return;
 		}
+		Var.gemsForAdsToday = 0;
+		Var.secondCurrencyRecievedDaily = 0;
 		int year = DateTime.Now.Year;
 		Debug.Log("current year: " + Var.currentYear);
 		if (year == Var.currentYear)

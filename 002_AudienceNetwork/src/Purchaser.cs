@@ -396,7 +396,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 		{
 			int bonusAmount = bonusCoins;
 
-			Var.score += bonusAmount;
+			Var.totalScore += bonusAmount;
 
 			if(currencyOrigin)
 			{
@@ -408,7 +408,7 @@ public class Purchaser : MonoBehaviour, IStoreListener
 					CurrencyType.Primary,
 					true));
 				LeanTween.delayedCall(0.8f, () => {
-					LeanTween.value(this.gameObject, val => The.guiControl.primaryCurrencyText.text = Rennotra.Math.Math.GetNumberWithSuffix(val, 2, false, Var.suffixSize, false), (float)((int)Var.score - bonusAmount), (float)(int)Var.score, 1.2f).setEaseOutQuad();
+					LeanTween.value(this.gameObject, val => The.guiControl.primaryCurrencyText.text = Rennotra.Math.Math.GetNumberWithSuffix(val, 2, false, Var.suffixSize, false), (float)((int)Var.totalScore - bonusAmount), (float)(int)Var.totalScore, 1.2f).setEaseOutQuad();
 
 				});
 			}

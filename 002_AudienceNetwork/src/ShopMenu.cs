@@ -61,10 +61,6 @@ public class ShopMenu : MenuScreen
 		{
 			Follow(skin, Var.twitterWebLink, Var.twitterAppLink, MobileUtility.CheckTwitter());
 		}
-		else if (skin.challengeType != ChallengeType.None)
-		{
-			return;
-		}
 		else if (Var.secondCurrency >= skin.price)
 		{
 			BuySkin(skin, true);
@@ -123,6 +119,7 @@ public class ShopMenu : MenuScreen
 		{
 			Var.boughtShips.Add(skin.name);
 		}
+		Var.selectedShipName = skin.name;
 		Var.SaveShopData();
 	}
 

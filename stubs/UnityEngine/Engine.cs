@@ -426,6 +426,10 @@ namespace UnityEngine
 				}
 			}
 			Each("LateUpdate");
+			if (SceneManager.pending != null)
+			{
+				SceneManager.LoadPending();
+			}
 			while (pendingDestroy.Count > 0)
 			{
 				Object[] batch = pendingDestroy.ToArray();
@@ -434,10 +438,6 @@ namespace UnityEngine
 				{
 					DestroyNow(o);
 				}
-			}
-			if (SceneManager.pending != null)
-			{
-				SceneManager.LoadPending();
 			}
 			coroutines.RemoveAll(c => c.done);
 			behaviours.RemoveAll(b => b.destroyed);
@@ -497,6 +497,10 @@ namespace UnityEngine
 
 		public static void Contact(GameObject a, GameObject b)
 		{
+			if (!a.activeInHierarchy || !b.activeInHierarchy)
+			{
+				return;
+			}
 			Touch(a, b);
 			Touch(b, a);
 		}

@@ -17,16 +17,20 @@ namespace Rennotra.Math
 		}
 
 		/// <summary>
-		/// Below 1000 the rounded number (keepDecimals: unrounded, two decimals at most). From 1000
-		/// on, the value in thousands, millions... cut (not rounded) to sigDigits significant
+		/// The value is rounded first (keepDecimals: unrounded, two decimals at most below 1000), so
+		/// 999.6 gives "1K". Below 1000 the number itself. From 1000 on, the value in thousands, millions... cut (not rounded) to sigDigits significant
 		/// digits, so it never shows more than it is: 1250 with 2 digits gives "1.2K", 123456 gives
 		/// "123K". The suffix is wrapped in &lt;size=suffixSize&gt; unless suffixSize is below 0.
 		/// </summary>
 		public static string GetNumberWithSuffix(double value, int sigDigits, bool keepDecimals, float suffixSize, bool spaceBeforeSuffix)
 		{
+			if (!keepDecimals)
+			{
+				value = System.Math.Round(value);
+			}
 			if (System.Math.Abs(value) < 1000d)
 			{
-				return (keepDecimals ? value : System.Math.Round(value)).ToString("0.##", CultureInfo.InvariantCulture);
+				return value.ToString("0.##", CultureInfo.InvariantCulture);
 			}
 			int index = -1;
 			while (System.Math.Abs(value) >= 1000d && index < suffixes.Length - 1)
