@@ -21,7 +21,7 @@ public static partial class GameScene
 		prefabs = Root("Prefabs");
 		Object.DontDestroyOnLoad(prefabs);
 		Transform p = prefabs.transform;
-		skins = new[] { Skin(p, "Jetski4", "JET SKI", 0), Skin(p, "Speedboat", "SPEEDBOAT", 200), Skin(p, "Speedster", "SPEEDSTER", 0), Skin(p, "FlipMaster", "FLIP MASTER", 500), Skin(p, "Tweety", "TWEETY", 0) };
+		skins = new[] { Skin(p, "Jetski4", "JET SKI", 0), Skin(p, "Speedboat", "SPEEDBOAT", 200), Skin(p, "Speedster", "SPEEDSTER", 5000), Skin(p, "FlipMaster", "FLIP MASTER", 500), Skin(p, "Tweety", "TWEETY", 5000) };
 		skins[2].buyForRealCurrency = true;
 		skins[2].androidPurchaseString = "boat.speedster";
 		skins[2].canTry = true;

@@ -24,7 +24,7 @@ namespace UnityEngine
 					{
 						string[] p = line.Split('\t');
 						string v = Uri.UnescapeDataString(p[2]);
-						values[Uri.UnescapeDataString(p[1])] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : p[0] == "f" ? float.Parse(v, CultureInfo.InvariantCulture) : (object)v;
+						values[Uri.UnescapeDataString(p[1])] = p[0] == "i" ? int.Parse(v, CultureInfo.InvariantCulture) : (object)v;
 					}
 				}
 				return values;
@@ -43,18 +43,9 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Get(key, defaultValue); }
-		public static float GetFloat(string key, float defaultValue = 0f) { return Get(key, defaultValue); }
 		public static string GetString(string key, string defaultValue = "") { return Get(key, defaultValue); }
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value); }
-		public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-			Save();
-		}
 
 		public static void DeleteAll()
 		{
@@ -67,9 +58,8 @@ namespace UnityEngine
 			List<string> lines = new List<string>();
 			foreach (KeyValuePair<string, object> pair in Values)
 			{
-				string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
-				string text = pair.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
-				lines.Add(type + "\t" + Uri.EscapeDataString(pair.Key) + "\t" + Uri.EscapeDataString(text));
+				string type = pair.Value is int ? "i" : "s";
+				lines.Add(type + "\t" + Uri.EscapeDataString(pair.Key) + "\t" + Uri.EscapeDataString(Convert.ToString(pair.Value, CultureInfo.InvariantCulture)));
 			}
 			File.WriteAllLines(file, lines);
 		}

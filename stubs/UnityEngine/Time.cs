@@ -10,7 +10,6 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
 		public static float time { get { return (float)timeD; } }
-		public static float unscaledTime { get { return (float)realD; } }
 		public static float realtimeSinceStartup { get { return (float)realD; } }
 		public static float timeScale { get; set; } = 1f;
 		public static int frameCount { get; private set; }
@@ -41,19 +40,15 @@ namespace UnityEngine
 	public static class Input
 	{
 		internal static HashSet<KeyCode> nextKeys = new HashSet<KeyCode>(), keys = new HashSet<KeyCode>();
-		internal static bool nextTouch, touch, lastTouch;
+		internal static bool nextTouch, touch;
 
 		public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
 		public static bool GetMouseButton(int button) { return button == 0 && touch; }
-		public static bool GetMouseButtonDown(int button) { return button == 0 && touch && !lastTouch; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && !touch && lastTouch; }
-		public static int touchCount { get { return touch ? 1 : 0; } }
 
 		internal static void Advance()
 		{
 			keys = nextKeys;
 			nextKeys = new HashSet<KeyCode>();
-			lastTouch = touch;
 			touch = nextTouch;
 		}
 
@@ -61,7 +56,7 @@ namespace UnityEngine
 		{
 			nextKeys.Clear();
 			keys.Clear();
-			nextTouch = touch = lastTouch = false;
+			nextTouch = touch = false;
 		}
 	}
 }

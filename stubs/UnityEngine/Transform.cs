@@ -33,7 +33,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 
-		public Transform root { get { return parentT == null ? this : parentT.root; } }
 
 		public int childCount { get { return children.Count; } }
 
