@@ -4,9 +4,6 @@ public static class Audio
 {
 	public static bool enabled = true;
 
-	/// <summary>
-	/// Plays nothing while sound is off or the clip is missing.
-	/// </summary>
 	public static void PlayClip(AudioClip clip, float volume = 1f)
 	{
 		if (!enabled || clip == null)

@@ -14,8 +14,7 @@ public class CoinAddEffect : MonoBehaviour
 	public WorldToCanvasRect worldToCanvasRect;
 
 	/// <summary>
-	/// Follows the boat in the physics step the boat moves in. GuiControl calls it once before the
-	/// popup is shown.
+	/// Public because GuiControl calls it once before the popup is shown.
 	/// </summary>
 	public void FixedUpdate()
 	{

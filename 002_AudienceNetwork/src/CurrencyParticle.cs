@@ -49,7 +49,7 @@ public class CurrencyParticle : MonoBehaviour
 	{
 		float deltaTime = Time.unscaledDeltaTime;
 		time += deltaTime;
-		// The burst slows down as it drifts, and keeps drifting under the homing.
+		// The drift goes on under the homing, which starts from the drifting point.
 		driftPosition += velocity * deltaTime;
 		velocity *= Mathf.Max(0f, 1f - damping * deltaTime);
 		if (pauseBeforeMovement && time < pauseTime)

@@ -14,12 +14,7 @@ public class DuckyPopup : MenuScreen
 		base.Open(useAnimation, setPreviousMenu);
 		ShipSkin skin = shipSkin.skin;
 		titleText.text = skin.shipTitle;
-		priceText.text = skin.price.ToString();
-		if (skin.buyForRealCurrency)
-		{
-			string price = The.purchaser.GetPrice(skin.androidPurchaseString);
-			priceText.text = string.IsNullOrEmpty(price) ? "BUY" : price;
-		}
+		priceText.text = skin.buyForRealCurrency ? StoreCard.PriceLabel(skin.androidPurchaseString) : skin.price.ToString();
 		The.shopMenu.CreateShopObject(shipSkin.transform, skin, GetComponent<CanvasGroup>());
 	}
 

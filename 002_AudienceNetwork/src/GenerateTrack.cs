@@ -36,7 +36,7 @@ public class GenerateTrack : MonoBehaviour
 		if (Var.mysteryBoxRun && !Var.mysteryBoxSpawned)
 		{
 			Var.mysteryBoxSpawned = true;
-			Instantiate(this.mysteryBoxPrefab, new Vector3(0f, 0f, (float)Var.levelCompleteDistance * 0.5f), Quaternion.identity, this.transform);
+			Instantiate(this.mysteryBoxPrefab, new Vector3(0f, 0f, Var.levelCompleteDistance * 0.5f), Quaternion.identity, this.transform);
 		}
 	}
 }

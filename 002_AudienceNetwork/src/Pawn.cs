@@ -51,7 +51,6 @@ public class Pawn : MonoBehaviour
 		{
 			return;
 		}
-		// Below its target a pawn speeds up at acceleration; above it (after a boost) it slows at drag.
 		float target = this.TargetSpeed();
 		if (this.speed < target)
 		{

@@ -139,7 +139,7 @@ public class PlayerControl : Pawn
 		}
 		this.distance = this.transform.position.z - Var.levelDistanceStart;
 		this.UpdateRacePosition();
-		if (this.moving && Var.levelCompleteDistance > 0.0 && this.distance >= Var.levelCompleteDistance)
+		if (this.moving && Var.levelCompleteDistance > 0f && this.distance >= Var.levelCompleteDistance)
 		{
 			this.Stop();
 			Var.sinkInARow = 0;

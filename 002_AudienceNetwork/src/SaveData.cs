@@ -68,7 +68,6 @@ public class SaveData
 
 	public bool needsRateUsPopup;
 	public bool rateUsPopUpShown;
-	public int timesRateUsShown;
 
 	public bool recievedUpdate2;
 	public bool firstRunEver = true;
@@ -86,7 +85,6 @@ public class SaveData
 	public int earningLevel = 1;
 	public int offlinePointLevel = 1;
 
-	public int telbetorSquareWaits;
 	public bool telbetorGdprOptIn;
 	public bool needsSpecialBoatPopup;
 	public string triedShipName;

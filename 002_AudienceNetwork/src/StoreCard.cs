@@ -31,10 +31,15 @@ public class StoreCard : MonoBehaviour
 				priceText.text = hoursLeft <= 0f ? "免费" : TimeSpan.FromHours(hoursLeft).ToString(@"hh\:mm\:ss");
 				break;
 			default:
-				string price = The.purchaser.GetPrice(offer.purchaseIdAndroid);
-				priceText.text = string.IsNullOrEmpty(price) ? "BUY" : price;
+				priceText.text = PriceLabel(offer.purchaseIdAndroid);
 				break;
 		}
+	}
+
+	internal static string PriceLabel(string productId)
+	{
+		string price = The.purchaser.GetPrice(productId);
+		return string.IsNullOrEmpty(price) ? "BUY" : price;
 	}
 
 	public void Click()

@@ -33,8 +33,6 @@ public class UpgradeButton : MonoBehaviour
 		if (Var.totalScore >= price)
 		{
 			Var.totalScore -= price;
-			// The speed and earnings formulas read these levels when they are used, so the player's
-			// speed and the payouts follow without more work here.
 			SetLevel(level + 1);
 			Var.timesUpgradedInLevel++;
 			Var.SaveData();

@@ -12,7 +12,7 @@ namespace UnityEngine
 
 		public T GetStatic<T>(string fieldName)
 		{
-			return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject() : default(T);
+			return (T)(object)new AndroidJavaObject();
 		}
 
 		public void Call(string methodName, params object[] args)

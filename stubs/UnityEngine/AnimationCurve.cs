@@ -7,14 +7,6 @@ namespace UnityEngine
 	{
 		private readonly List<Keyframe> keys = new List<Keyframe>();
 
-		public AnimationCurve(params Keyframe[] keys)
-		{
-			foreach (Keyframe key in keys)
-			{
-				AddKey(key);
-			}
-		}
-
 		public int AddKey(Keyframe key)
 		{
 			int index = 0;

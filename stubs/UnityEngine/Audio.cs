@@ -5,7 +5,7 @@ namespace UnityEngine
 	{
 	}
 
-	public class AudioSource : Behaviour
+	public class AudioSource : Component
 	{
 		public float volume { get; set; } = 1f;
 	}

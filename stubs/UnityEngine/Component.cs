@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Component, Behaviour and MonoBehaviour (lifecycle, coroutines), written from this project's calls.
+// Stand-in for the Unity engine's Component and MonoBehaviour (lifecycle, coroutines), written from this project's calls.
 using System;
 using System.Collections;
 
@@ -13,36 +13,13 @@ namespace UnityEngine
 		public override string name { get { return go.name; } set { go.name = value; } }
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
 		public Component[] GetComponents(Type type) { return go.GetComponents(type); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
+		public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
 		public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
 	}
 
-	public class Behaviour : Component
-	{
-		internal bool on = true;
-
-		public bool enabled
-		{
-			get { return on; }
-			set
-			{
-				if (on == value)
-				{
-					return;
-				}
-				on = value;
-				if (this is MonoBehaviour mb && mb.awoken && go.hier)
-				{
-					Engine.Call(mb, value ? "OnEnable" : "OnDisable");
-				}
-			}
-		}
-	}
-
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool awoken, started;
 

@@ -71,7 +71,7 @@ namespace UnityEngine
 
 		internal static bool Live(MonoBehaviour mb)
 		{
-			return !mb.destroyed && mb.on && mb.go.hier;
+			return !mb.destroyed && mb.go.hier;
 		}
 
 		internal static void Refresh(GameObject go)
@@ -99,7 +99,7 @@ namespace UnityEngine
 						mb.awoken = true;
 						Call(mb, "Awake");
 					}
-					if (mb.on && go.hier && !mb.destroyed)
+					if (go.hier && !mb.destroyed)
 					{
 						Call(mb, "OnEnable");
 					}
@@ -107,7 +107,7 @@ namespace UnityEngine
 				else
 				{
 					StopCoroutines(mb);
-					if (mb.on && mb.awoken)
+					if (mb.awoken)
 					{
 						Call(mb, "OnDisable");
 					}
@@ -151,13 +151,9 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb)
 				{
 					StopCoroutines(mb);
-					if (mb.awoken && mb.on && mb.go.hier)
+					if (mb.awoken && mb.go.hier)
 					{
 						Call(mb, "OnDisable");
-					}
-					if (mb.awoken)
-					{
-						Call(mb, "OnDestroy");
 					}
 				}
 				c.go.components.Remove(c);
@@ -175,12 +171,8 @@ namespace UnityEngine
 			{
 				DestroyTree(child.go);
 			}
-			foreach (Component c in go.components.ToArray())
+			foreach (Component c in go.components)
 			{
-				if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed)
-				{
-					Call(mb, "OnDestroy");
-				}
 				c.destroyed = true;
 			}
 			go.destroyed = true;
@@ -256,10 +248,6 @@ namespace UnityEngine
 					continue;
 				}
 				Component copy = (Component)Activator.CreateInstance(c.GetType(), true);
-				if (c is Behaviour b)
-				{
-					((Behaviour)copy).on = b.on;
-				}
 				g.Attach(copy);
 				map[c] = copy;
 			}
@@ -272,7 +260,7 @@ namespace UnityEngine
 
 		private static void CopyFields(object source, object target, Type type, Dictionary<object, object> map)
 		{
-			for (Type t = type; t != typeof(object) && t != typeof(Object) && t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
+			for (Type t = type; t != typeof(object) && t != typeof(Object) && t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
@@ -399,14 +387,11 @@ namespace UnityEngine
 				}
 			}
 			Each("FixedUpdate");
-			foreach (GameObject g in objects)
+			foreach (Rigidbody body in Object.FindObjectsOfType<Rigidbody>())
 			{
-				foreach (Component c in g.hier && !g.destroyed ? g.components : new List<Component>())
+				if (!body.isKinematic)
 				{
-					if (c is Rigidbody body && !body.isKinematic)
-					{
-						body.transform.position += body.velocity * Time.deltaTime;
-					}
+					body.transform.position += body.velocity * Time.deltaTime;
 				}
 			}
 			Each("Update");
@@ -508,12 +493,10 @@ namespace UnityEngine
 		private static void Touch(GameObject self, GameObject other)
 		{
 			Collider collider = other.GetComponentInParent<Collider>() ?? other.AddComponent<Collider>();
-			Collision collision = new Collision(other, collider);
 			foreach (Component c in self.components.ToArray())
 			{
 				if (c is MonoBehaviour mb && !mb.destroyed)
 				{
-					Engine.Call(mb, "OnCollisionEnter", collision);
 					Engine.Call(mb, "OnTriggerEnter", collider);
 				}
 			}

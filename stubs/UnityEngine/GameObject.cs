@@ -4,28 +4,20 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum SendMessageOptions
-	{
-		RequireReceiver,
-		DontRequireReceiver
-	}
-
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal Transform tr;
-		internal bool self = true, hier = true, kept;
+		internal bool self, hier, kept;
 
 		public GameObject(string name) : this(name, false)
 		{
-			self = true;
-			hier = true;
+			self = hier = true;
 		}
 
 		internal GameObject(string name, bool rect)
 		{
 			this.name = name;
-			self = hier = false;
 			tr = rect ? new RectTransform() : new Transform();
 			tr.go = this;
 			components.Add(tr);
@@ -102,13 +94,13 @@ namespace UnityEngine
 			return found.ToArray();
 		}
 
-		public T GetComponentInChildren<T>(bool includeInactive = false)
+		public T GetComponentInChildren<T>()
 		{
-			T[] all = GetComponentsInChildren<T>(includeInactive);
+			T[] all = GetComponentsInChildren<T>(false);
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> found = new List<T>();
 			Collect(this, includeInactive, found);
@@ -175,7 +167,7 @@ namespace UnityEngine
 			{
 				mb.awoken = true;
 				Engine.Call(mb, "Awake");
-				if (mb.on && hier && !mb.destroyed)
+				if (hier && !mb.destroyed)
 				{
 					Engine.Call(mb, "OnEnable");
 				}
@@ -214,7 +206,7 @@ namespace UnityEngine
 			old.destroyed = true;
 		}
 
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		public void SendMessage(string methodName, object value = null)
 		{
 			bool received = false;
 			foreach (Component c in components.ToArray())
@@ -224,7 +216,7 @@ namespace UnityEngine
 					received |= value == null ? Engine.Call(mb, methodName) : Engine.Call(mb, methodName, value);
 				}
 			}
-			if (!received && options == SendMessageOptions.RequireReceiver)
+			if (!received)
 			{
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 			}

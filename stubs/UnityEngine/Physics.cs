@@ -1,9 +1,9 @@
-// Stand-in for the Unity engine's physics (Physics.Raycast, RaycastHit, Rigidbody, Collider, Collision), kept plain, written from this project's calls.
+// Stand-in for the Unity engine's physics (Physics.Raycast, RaycastHit, Rigidbody, Collider), kept plain, written from this project's calls.
 namespace UnityEngine
 {
 	public struct RaycastHit
 	{
-		public Vector3 point { get; internal set; }
+		public Vector3 point { get; }
 	}
 
 	public static class Physics
@@ -23,18 +23,5 @@ namespace UnityEngine
 
 	public class Collider : Component
 	{
-	}
-
-	public class Collision
-	{
-		internal Collision(GameObject other, Collider collider)
-		{
-			gameObject = other;
-			this.collider = collider;
-		}
-
-		public GameObject gameObject { get; }
-		public Collider collider { get; }
-		public Transform transform { get { return gameObject.transform; } }
 	}
 }

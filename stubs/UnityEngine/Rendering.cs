@@ -19,11 +19,10 @@ namespace UnityEngine
 
 	public enum HorizontalWrapMode
 	{
-		Wrap,
 		Overflow
 	}
 
-	public class Animator : Behaviour
+	public class Animator : Component
 	{
 		[NonSerialized] private Dictionary<string, bool> parameters = new Dictionary<string, bool>();
 		[NonSerialized] internal string state;
@@ -96,7 +95,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Camera : Behaviour
+	public class Camera : Component
 	{
 		public Vector3 WorldToScreenPoint(Vector3 position)
 		{
@@ -105,7 +104,7 @@ namespace UnityEngine
 	}
 
 	[RequireComponent(typeof(RectTransform))]
-	public class Canvas : Behaviour
+	public class Canvas : Component
 	{
 	}
 

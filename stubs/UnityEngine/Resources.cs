@@ -11,17 +11,7 @@ namespace UnityEngine
 		public static Object Load(string path)
 		{
 			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-			if (!File.Exists(file))
-			{
-				string dir = Path.GetDirectoryName(file);
-				string[] matches = Directory.Exists(dir) ? Directory.GetFiles(dir, Path.GetFileName(file) + ".*") : new string[0];
-				if (matches.Length == 0)
-				{
-					return null;
-				}
-				file = matches[0];
-			}
-			return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) };
+			return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) } : null;
 		}
 
 		public static Object[] FindObjectsOfTypeAll(Type type)

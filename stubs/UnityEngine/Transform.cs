@@ -33,7 +33,6 @@ namespace UnityEngine
 
 		public Transform parent { get { return parentT; } set { SetParent(value); } }
 
-
 		public int childCount { get { return children.Count; } }
 
 		public Transform GetChild(int index) { return children[index]; }
@@ -136,10 +135,8 @@ namespace UnityEngine
 		{
 			get
 			{
-				Vector2 parentSize = parentT is RectTransform p ? new Vector2(p.rect.width, p.rect.height) : Vector2.zero;
-				float w = parentSize.x * (anchorMax.x - anchorMin.x) + sizeDelta.x;
-				float h = parentSize.y * (anchorMax.y - anchorMin.y) + sizeDelta.y;
-				return new Rect(-pivot.x * w, -pivot.y * h, w, h);
+				float parentWidth = parentT is RectTransform p ? p.rect.width : 0f;
+				return new Rect { width = parentWidth * (anchorMax.x - anchorMin.x) + sizeDelta.x };
 			}
 		}
 

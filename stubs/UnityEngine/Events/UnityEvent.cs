@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's UnityAction, UnityEventBase and UnityEvent, written from this project's calls.
+// Stand-in for the Unity engine's UnityAction and UnityEvent, written from this project's calls.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -8,8 +8,9 @@ namespace UnityEngine.Events
 {
 	public delegate void UnityAction();
 
-	public abstract class UnityEventBase
+	public class UnityEvent
 	{
+		private readonly List<UnityAction> calls = new List<UnityAction>();
 		private readonly List<UnityEngine.Object> targets = new List<UnityEngine.Object>();
 		private readonly List<MethodInfo> methods = new List<MethodInfo>();
 		private readonly List<object> arguments = new List<object>();
@@ -45,7 +46,12 @@ namespace UnityEngine.Events
 			return methods[index].Name;
 		}
 
-		protected void InvokePersistentCalls()
+		public void AddListener(UnityAction call)
+		{
+			calls.Add(call);
+		}
+
+		public void Invoke()
 		{
 			for (int i = 0; i < targets.Count; i++)
 			{
@@ -62,21 +68,6 @@ namespace UnityEngine.Events
 					ExceptionDispatchInfo.Capture(e.InnerException).Throw();
 				}
 			}
-		}
-	}
-
-	public class UnityEvent : UnityEventBase
-	{
-		private readonly List<UnityAction> calls = new List<UnityAction>();
-
-		public void AddListener(UnityAction call)
-		{
-			calls.Add(call);
-		}
-
-		public void Invoke()
-		{
-			InvokePersistentCalls();
 			foreach (UnityAction call in calls.ToArray())
 			{
 				call();

@@ -7,13 +7,11 @@ namespace UnityEngine.Purchasing
 	{
 		public string id { get; private set; }
 		public string storeSpecificId { get; private set; }
-		public ProductType type { get; private set; }
 
-		public ProductDefinition(string id, ProductType type)
+		public ProductDefinition(string id)
 		{
 			this.id = id;
 			storeSpecificId = id;
-			this.type = type;
 		}
 	}
 
@@ -33,7 +31,7 @@ namespace UnityEngine.Purchasing
 
 		public Product(string id, ProductType type, string receipt = null)
 		{
-			definition = new ProductDefinition(id, type);
+			definition = new ProductDefinition(id);
 			metadata = new ProductMetadata();
 			this.receipt = receipt;
 		}

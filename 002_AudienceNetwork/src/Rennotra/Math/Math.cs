@@ -18,9 +18,10 @@ namespace Rennotra.Math
 
 		/// <summary>
 		/// The value is rounded first (keepDecimals: unrounded, two decimals at most below 1000), so
-		/// 999.6 gives "1K". Below 1000 the number itself. From 1000 on, the value in thousands, millions... cut (not rounded) to sigDigits significant
-		/// digits, so it never shows more than it is: 1250 with 2 digits gives "1.2K", 123456 gives
-		/// "123K". The suffix is wrapped in &lt;size=suffixSize&gt; unless suffixSize is below 0.
+		/// 999.6 gives "1K". Below 1000 the number itself. From 1000 on, the value in thousands,
+		/// millions... cut (not rounded) to sigDigits significant digits, so it never shows more than
+		/// it is: 1250 with 2 digits gives "1.2K", 123456 gives "123K". The suffix is wrapped in
+		/// &lt;size=suffixSize&gt; unless suffixSize is below 0.
 		/// </summary>
 		public static string GetNumberWithSuffix(double value, int sigDigits, bool keepDecimals, float suffixSize, bool spaceBeforeSuffix)
 		{
