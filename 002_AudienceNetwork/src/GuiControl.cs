@@ -1917,7 +1917,7 @@ public class GuiControl : MonoBehaviour
 		this.gameOverBuyBoatShine.transform.position = transform.GetComponent<ShipSkin>().graphicsCenter.position;
 	}
 
-    private Transform InstantiateBoatOnButton(ShipSkin skin, Transform parent)
+    internal Transform InstantiateBoatOnButton(ShipSkin skin, Transform parent)
 	{
 
         // Earlier previews under the holder are removed first. Destroy takes effect at the end of

@@ -132,18 +132,7 @@ public class ShopMenu : MenuScreen
 
 	public void CreateShopObject(Transform holder, ShipSkin skin, CanvasGroup canvasGroup)
 	{
-		foreach (Transform child in holder)
-		{
-			Destroy(child.gameObject);
-		}
-		Transform boat = Instantiate(skin, holder).transform;
-		boat.localPosition = skin.uiOffset;
-		boat.localRotation = Quaternion.identity;
-		boat.localScale = Vector3.one * skin.uiScale;
-		foreach (Transform part in boat.GetComponentsInChildren<Transform>(true))
-		{
-			part.gameObject.layer = 5;
-		}
+		The.guiControl.InstantiateBoatOnButton(skin, holder);
 	}
 
 	public void ShowUnlockEffect()
