@@ -119,6 +119,7 @@ public class SaveTests
 			Assert.True(gui.debugMenu.activeSelf);
 			Assert.Equal(3300f, gui.debugSensitivitySlider.value);
 			Assert.Equal("Sensitivity: 3300", gui.debugSensitivityText.text);
+			Assert.Contains("[debugMenu]\n  Canvas/GuiControl/debugMenu/debugSensitivityText----Text->Sensitivity: 3300", run.Show());
 			run.Do("send GuiControl SetMinSpeed 25", "send GuiControl SetMaxAngle 33.7");
 			Assert.Equal(new object[] { 25f, 25f, 33 }, new object[] { PlayerControl.playerStartingSpeed, The.player.normalSpeed, Pawn.maxAngle });
 			Assert.Equal("Minimum speed: 25.00", gui.debugminSpeedText.text);
@@ -156,7 +157,7 @@ public class SaveTests
 			run.Do("wait 3", "send GuiControl ToggleGodmodeCheat true", "send GuiControl TogglePerfectCheat true", "send GuiControl ToggleAds true");
 			Assert.True(Cheats.godmode && Cheats.alwaysPerfect && Cheats.noAds);
 			run.Do("send GuiControl ClearDebugConsole", "send GuiControl PrintDebugConsole hello", "send GuiControl ToggleDebugConsole");
-			Assert.False(gui.debugConsole.activeSelf);
+			Assert.True(gui.debugConsole.activeSelf);
 			run.Do("send GuiControl StartGame", "wait 60", "send GuiControl DoublePoints");
 			Assert.Contains("doubleUp_complete", run.Output);
 			Assert.DoesNotContain("rewarded video shown", run.Output);

@@ -134,7 +134,9 @@ public class SpendingTests
 			Assert.Equal(leave ? "Tweety" : "Jetski4", Var.selectedShipName);
 			Assert.Equal(leave, Var.boughtShips.Contains("Tweety"));
 			Assert.True(The.shopMenu.scrollRect.interactable);
-			run.Do("key Escape", "wait 0.5");
+			run.Do("pause", "resume", "wait 0.5", "send Shop SelectBoat 1", "wait 0.5");
+			Assert.True(GameRun.IsOpen("OfferPopup"));
+			run.Do("key Escape", "wait 0.5", "key Escape", "wait 0.5");
 			Assert.True(GameRun.IsOpen("MainScreen"));
 		}
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -249,8 +250,13 @@ public static partial class GameScene
 		gui.fuelGradient = new Gradient();
 		gui.fuelGradient.SetKeys(new[] { new GradientColorKey(Color.red, 0f), new GradientColorKey(Color.green, 1f) }, new[] { new GradientAlphaKey(1f, 0f), new GradientAlphaKey(1f, 1f) });
 		Go(c, "EULA");
+		Put(gui, g, "debugMenu", "debugConsole");
+		Put(gui, gui.debugConsole.transform, "debugConsloeText");
+		string[] debugFields = typeof(GuiControl).GetFields().Where(f => f.Name.StartsWith("debug") && f.FieldType != typeof(GameObject) && f.Name != "debugConsloeText").Select(f => f.Name).ToArray();
+		Put(gui, gui.debugMenu.transform, debugFields.Concat(new[] { "disableAdsToggle", "gdprState" }).ToArray());
 		Fill(gui, g);
 		gui.debugMenu.SetActive(false);
+		gui.debugConsole.SetActive(false);
 		Fill(bonus, c);
 		return canvas;
 	}

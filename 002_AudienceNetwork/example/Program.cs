@@ -111,7 +111,8 @@ public static class Program
 	public static string Show()
 	{
 		System.Text.StringBuilder text = new System.Text.StringBuilder();
-		foreach (MenuScreen screen in UnityEngine.Object.FindObjectsOfType<MenuScreen>().Where(s => s.open))
+		Component[] debug = { The.guiControl.debugMenu.transform, The.guiControl.debugConsole.transform };
+		foreach (Component screen in UnityEngine.Object.FindObjectsOfType<MenuScreen>().Where(s => s.open).Concat<Component>(debug.Where(d => d.gameObject.activeInHierarchy)))
 		{
 			text.AppendLine("[" + screen.name + "]");
 			foreach (Text label in screen.GetComponentsInChildren<Text>())

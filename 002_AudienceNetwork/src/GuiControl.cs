@@ -1280,6 +1280,7 @@ public class GuiControl : MonoBehaviour
 			}
 			// Reset so that a later pause not caused by a social click does not count as a follow.
 			launchedApp = false;
+			clikedSocialButton = false;
 		});
 	}
 
