@@ -169,24 +169,29 @@ public class CoreLoopTests
 		}
 	}
 
-	[Fact]
-	public void DoublePointsAfterTheTutorialPaysTheDoubleOnce()
+	// Below half the floor of 50, the double pays the floor.
+	[Theory]
+	[InlineData(100f, 200)]
+	[InlineData(10f, 50)]
+	public void DoublePointsAfterTheTutorialPaysTheDoubleOnce(float firstPlaceBonus, int doubled)
 	{
 		using (GameRun run = Race())
 		{
-			run.Do("send GuiControl CollectPoints false", "wait 3", "send GuiControl StartGame", "wait 1");
+			run.Do("send GuiControl CollectPoints false", "wait 3");
+			The.gameLogic.placeBonuses[0] = firstPlaceBonus;
+			run.Do("send GuiControl StartGame", "wait 1");
 			Assert.Equal(4, The.gameLogic.pawns.Count);
 			Assert.All(The.gameLogic.pawns, p => Assert.True(p.speed > 0f));
 			run.Do("wait 30", "send GuiControl CloseChallengeCompletePopup false", "wait 1");
 			Assert.True(GameRun.IsOpen("GameOver"));
-			Assert.Equal(105 + 100, Var.totalScore, 3);
+			Assert.Equal(105 + firstPlaceBonus, Var.totalScore, 3);
 			run.Do("send GuiControl DoublePoints", "send GuiControl DoublePoints", "wait 0.1");
 			Assert.Single(Regex.Matches(run.Output, "rewarded video shown"));
-			Assert.Equal(200, Var.score, 3);
-			Assert.Equal(105 + 200, Var.totalScore, 3);
+			Assert.Equal(doubled, Var.score, 3);
+			Assert.Equal(105 + doubled, Var.totalScore, 3);
 			run.Do("wait 3");
 			Assert.True(GameRun.IsOpen("MainScreen"));
-			Assert.Equal("305", The.guiControl.primaryCurrencyText.text);
+			Assert.Equal((105 + doubled).ToString(), The.guiControl.primaryCurrencyText.text);
 		}
 	}
 

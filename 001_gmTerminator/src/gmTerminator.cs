@@ -300,6 +300,7 @@ namespace gmTerminator{
                 theGameOBJ.GetComponent<RawImage>().SetNativeSize ();
             
             }
+            www.Dispose();
         }
         //Android Java
         ///SendMessage    u3dToJava_exit    跟java.call一样  u3dToAndroid:写在每个插件的Call的From.call里面的是发送给java的
@@ -382,7 +383,7 @@ namespace gmTerminator{
                       "==anchorMax==" + Button.GetComponent<RectTransform>().anchorMax);
             
             gmst_getTheButtonScript(Button);
-            gmst_getThePath(Button);
+            Debug.Log(gmst_getThePath(Button));
             gmst_getGameObjectScript(Button);
         }
     }

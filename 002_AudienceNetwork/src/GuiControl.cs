@@ -1218,10 +1218,10 @@ public class GuiControl : MonoBehaviour
 
 	public void DoDoublePoints()
 	{
-		// The score is banked into totalScore first, then replaced by the doubled amount. That
-		// amount is added to totalScore earlier in GameOver only for the original score, so the
-		// counter animation in CollectPoints shows the doubled value flying in.
-		Var.totalScore += Var.score;
+		// GameOver already banked the original score, so totalScore gains only what the doubled
+		// amount adds to it. The score is then replaced by the doubled amount, so the counter
+		// animation in CollectPoints shows the doubled value flying in.
+		Var.totalScore += GetDoubleScoreAmount() - Var.score;
 		Var.score = GetDoubleScoreAmount();
 
 		string eventName = "doubleUp_complete";
@@ -2308,7 +2308,7 @@ public class GuiControl : MonoBehaviour
 						LeanTween.value(base.gameObject, delegate (float val)
 						{
 							this.perfectText.GetComponent<CanvasGroup>().alpha = val;
-						}, this.followPopup.alpha, 0f, 0.2f).setEaseInQuad();
+						}, this.perfectText.GetComponent<CanvasGroup>().alpha, 0f, 0.2f).setEaseInQuad();
 					}).id;
 				}
 				return;
@@ -2328,7 +2328,7 @@ public class GuiControl : MonoBehaviour
 						LeanTween.value(base.gameObject, delegate (float val)
 						{
 							this.perfectText.GetComponent<CanvasGroup>().alpha = val;
-						}, this.followPopup.alpha, 0f, 0.2f).setEaseInQuad();
+						}, this.perfectText.GetComponent<CanvasGroup>().alpha, 0f, 0.2f).setEaseInQuad();
 					}).id;
 					return;
 				}

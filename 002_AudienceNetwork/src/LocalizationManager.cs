@@ -38,8 +38,8 @@ public class LocalizationManager : MonoBehaviour
         // Each load replaces the whole table. Two keys that match after lowercasing make Add
         // throw.
         localizedText = new Dictionary<string, string>();
-        // The path is relative to a Resources folder.
-        string path = "Localization/" + fileName;
+        // The path is relative to a Resources folder and carries no file extension.
+        string path = "Localization/" + System.IO.Path.ChangeExtension(fileName, null);
         string data = Resources.Load(path).ToString();
         LocalizationData loadedData = JsonUtility.FromJson<LocalizationData>(data);
 

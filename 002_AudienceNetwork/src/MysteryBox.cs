@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -19,7 +20,7 @@ public class MysteryBox : Item
 	{
 		// Because the box runs in edit mode too, its children are cleared on every Awake so the
 		// instance is not duplicated when the scene reloads.
-		IEnumerator enumerator = base.transform.GetEnumerator();
+		IEnumerator enumerator = base.transform.Cast<Transform>().ToList().GetEnumerator();
 		try
 		{
 			while (enumerator.MoveNext())

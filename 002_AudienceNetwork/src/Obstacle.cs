@@ -2,6 +2,7 @@ using Rennotra;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 [ExecuteInEditMode]
@@ -35,7 +36,7 @@ public class Obstacle : MonoBehaviour
 	{
 		// Children are cleared on every Awake, in the editor as well, so only one instance of the
 		// obstacle model exists.
-		IEnumerator enumerator = base.transform.GetEnumerator();
+		IEnumerator enumerator = base.transform.Cast<Transform>().ToList().GetEnumerator();
 		try
 		{
 			while (enumerator.MoveNext())

@@ -18,11 +18,10 @@ public class RacingControl : MonoBehaviour
 
     void Start()
     {
-        The.player.SetPosition(1 + racerCount);
-
         if(!Var.tutorialCompleted)
             racerCount = 0;
 
+        The.player.SetPosition(1 + racerCount);
     }
 
 

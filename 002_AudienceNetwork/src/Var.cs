@@ -317,11 +317,16 @@ public class Var
         {
             BinaryFormatter bFormatter = new BinaryFormatter();
             FileStream stream = File.Open(savePath, FileMode.Open);
-
-            SaveData saveData = (SaveData)bFormatter.Deserialize(stream);
-            // ApplyData pushes the saved values back into the static fields of this class.
-            saveData.ApplyData();
-            stream.Close();
+            try
+            {
+                SaveData saveData = (SaveData)bFormatter.Deserialize(stream);
+                // ApplyData pushes the saved values back into the static fields of this class.
+                saveData.ApplyData();
+            }
+            finally
+            {
+                stream.Close();
+            }
         }
         else
         {
@@ -477,8 +482,15 @@ public class Var
             BinaryFormatter bFormatter = new BinaryFormatter();
             FileStream stream = File.Open(Application.persistentDataPath + shopSaveString, FileMode.Open);
 
-            ShopData shopData = (ShopData)bFormatter.Deserialize(stream);
-            stream.Close();
+            ShopData shopData;
+            try
+            {
+                shopData = (ShopData)bFormatter.Deserialize(stream);
+            }
+            finally
+            {
+                stream.Close();
+            }
             // The deserialized list replaces boughtShips outright. It is not merged with the
             // current list.
             boughtShips = shopData.boughtShips;

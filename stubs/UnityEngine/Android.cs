@@ -32,9 +32,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class WWW
+	public class WWW : IDisposable
 	{
-		private readonly byte[] bytes;
+		private byte[] bytes;
 
 		public WWW(string url)
 		{
@@ -58,6 +58,11 @@ namespace UnityEngine
 				bool png = bytes != null && bytes.Length >= 24 && bytes[1] == 'P' && bytes[2] == 'N' && bytes[3] == 'G';
 				return png ? new Texture2D(BigEndian(16), BigEndian(20)) : new Texture2D(0, 0);
 			}
+		}
+
+		public void Dispose()
+		{
+			bytes = null;
 		}
 
 		private int BigEndian(int at)

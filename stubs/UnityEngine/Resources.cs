@@ -10,8 +10,9 @@ namespace UnityEngine
 	{
 		public static Object Load(string path)
 		{
-			string file = Path.Combine(AppContext.BaseDirectory, "Resources", path);
-			return File.Exists(file) ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileNameWithoutExtension(file) } : null;
+			string folder = Path.GetDirectoryName(Path.Combine(AppContext.BaseDirectory, "Resources", path));
+			string file = Directory.Exists(folder) ? Array.Find(Directory.GetFiles(folder), f => Path.GetFileNameWithoutExtension(f) == Path.GetFileName(path)) : null;
+			return file != null ? new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) } : null;
 		}
 
 		public static Object[] FindObjectsOfTypeAll(Type type)
