@@ -469,8 +469,7 @@ public class GuiControl : MonoBehaviour
 
 		if (Var.tutorialCompleted)
 		{
-			BoatPower specificPower = The.player.currentSkin.GetSpecificPower(BoatPower.Type.LuckyFind);
-			if (specificPower != null)
+			if (The.player.currentSkin.GetSpecificPower(BoatPower.Type.LuckyFind) != null)
 			{
 				// Chance is a percentage from 0 to 100. A Lucky Find boat uses its own chance. A
 				// chance of 30 triggers when a random roll in [0,100) is at most 30.
@@ -699,8 +698,7 @@ public class GuiControl : MonoBehaviour
 		LeanTween.cancel(popupID);
 		// The blocker closes itself after 10 s in case the external overlay never reports back.
 		// Any earlier timer is cancelled first.
-		float delay = 10f;
-		popupID = LeanTween.delayedCall(delay, () => 
+		popupID = LeanTween.delayedCall(10f, () => 
 		{
 			if (MenuScreen.GetByName("IntegrationLoading").open)
 			{
@@ -760,22 +758,21 @@ public class GuiControl : MonoBehaviour
 
 	private void Update()
 	{
-		GameState gameState = The.gameLogic.gameState;
-		switch (gameState)
+		switch (The.gameLogic.gameState)
 		{
 			case GameState.MainMenu:
 				break;
 			case GameState.Gameplay:
 			{
-				float num = 0f;
+				float finishOffset = 0f;
 				if (!Var.tutorialCompleted)
 				{
-					num = -15f;
+					finishOffset = -15f;
 				}
 				// Progress is measured from levelDistanceStart. During the tutorial the finish is
 				// treated as 15 units closer, so the bar fills early. With a start of 0 and a
 				// complete distance of 500, z = 250 gives 0.5, or 250/485 in the tutorial.
-				float value = Mathf.Clamp01((The.player.transform.position.z - (float)Var.levelDistanceStart) / ((float)Var.levelCompleteDistance + num));
+				float value = Mathf.Clamp01((The.player.transform.position.z - Var.levelDistanceStart) / (Var.levelCompleteDistance + finishOffset));
 				// The fill moves its right edge from minus the full width (empty) to 0 (full).
 				this.distanceSlider.offsetMax = new Vector2(Mathf.Lerp(-this.distanceFillArea.rect.width, 0f, value), 0f);
 				if (this.prevPlayerPosition != The.player.racePosition)
@@ -843,8 +840,7 @@ public class GuiControl : MonoBehaviour
 
 	public void CloseGame()
 	{
-		System.Diagnostics.Process currentProcess = System.Diagnostics.Process.GetCurrentProcess();
-		currentProcess.Kill();
+		System.Diagnostics.Process.GetCurrentProcess().Kill();
 	}
 
 	public void CancelQuit()
@@ -876,9 +872,9 @@ public class GuiControl : MonoBehaviour
 			// The best-distance marker is positioned from the centre: 0 maps to the left edge of
 			// the fill area and 1 to the right. It stays hidden until a best distance above 0
 			// exists.
-			float value = Mathf.Clamp01((float)(Var.bestTravelDistance - (double)Var.levelDistanceStart) / Var.levelCompleteDistance);
-			float num = this.distanceFillArea.rect.width * 0.5f;
-			this.bestPositionRect.anchoredPosition = new Vector2(Mathf.Lerp(-num, num, value), bestPositionRect.anchoredPosition.y);
+			float value = Mathf.Clamp01((float)(Var.bestTravelDistance - Var.levelDistanceStart) / Var.levelCompleteDistance);
+			float halfWidth = this.distanceFillArea.rect.width * 0.5f;
+			this.bestPositionRect.anchoredPosition = new Vector2(Mathf.Lerp(-halfWidth, halfWidth, value), bestPositionRect.anchoredPosition.y);
 		}
 	}
 
@@ -971,10 +967,9 @@ public class GuiControl : MonoBehaviour
 
 	public void PrintDebugConsole(string text)
 	{
-		Text text2 = this.debugConsloeText;
-		text2.text = string.Concat(new object[]
+		this.debugConsloeText.text = string.Concat(new object[]
 		{
-			text2.text,
+			this.debugConsloeText.text,
 			"\n",
 			Time.realtimeSinceStartup,
 			" ",
@@ -1104,29 +1099,29 @@ public class GuiControl : MonoBehaviour
 			spriteState.disabledSprite = null;
 			this.GameOverDoubleButton.spriteState = spriteState;
 		}
-		SpriteState spriteState2 = this.gameOverRemoveAdsButton.spriteState;
-		spriteState2.disabledSprite = null;
-		this.gameOverRemoveAdsButton.spriteState = spriteState2;
+		SpriteState removeAdsSpriteState = this.gameOverRemoveAdsButton.spriteState;
+		removeAdsSpriteState.disabledSprite = null;
+		this.gameOverRemoveAdsButton.spriteState = removeAdsSpriteState;
 		this.GameOverDoubleButton.interactable = false;
 		this.GameOverPointsButton.interactable = false;
 		this.gameOverRemoveAdsButton.interactable = false;
 		this.GameOverDoubleShine.SetActive(false);
 		this.GameOverRemoveAdsShine.SetActive(false);
-		Vector3 vector = this.gameOverCoinStart.position;
+		Vector3 coinStart = this.gameOverCoinStart.position;
 		if (isDouble)
 		{
-			vector = this.gameOverDoubleCoinStart.position;
+			coinStart = this.gameOverDoubleCoinStart.position;
 		}
 		// This counts the displayed run score down to zero while the coins fly to the currency
 		// counter.
 		LeanTween.value(base.gameObject, delegate (float val)
 		{
-			this.GameOverTotalScore.text = Math.GetNumberWithSuffix((double)val, 2, false, Var.suffixSize, false);
+			this.GameOverTotalScore.text = Math.GetNumberWithSuffix(val, 2, false, Var.suffixSize, false);
 		}, (float)Var.score, 0f, 1.2f).setEaseOutQuad();
 		this.scoreGained = Var.score;
 		// At most 30 coin particles, whatever the score. A score of 5 shows 5 particles and a
 		// score of 1200 shows 30.
-		this.StartCoroutine(CoinFlyEffect(vector, primaryCurencyImage.transform, true, (int)System.Math.Min(30f, Var.score), CurrencyType.Primary));
+		this.StartCoroutine(CoinFlyEffect(coinStart, primaryCurencyImage.transform, true, (int)System.Math.Min(30f, Var.score), CurrencyType.Primary));
 		this.DisableInteractivity();
 	}
 
@@ -1138,7 +1133,7 @@ public class GuiControl : MonoBehaviour
 			CurrencyParticle currencyParticle = this.CreateCurrencyParticle(pos, target, type);
 			// Coins scatter at 7–13 units per second, always toward negative z (tripled) and with
 			// extra upward push.
-			currencyParticle.velocity = UnityEngine.Random.insideUnitSphere.normalized * (float)UnityEngine.Random.Range(7, 14);
+			currencyParticle.velocity = UnityEngine.Random.insideUnitSphere.normalized * UnityEngine.Random.Range(7, 14);
 			currencyParticle.velocity.z = -Mathf.Abs(currencyParticle.velocity.z);
 			currencyParticle.velocity.z = currencyParticle.velocity.z * 3f;
 			currencyParticle.velocity.y += UnityEngine.Random.Range(0, 15);
@@ -1238,10 +1233,10 @@ public class GuiControl : MonoBehaviour
 		Var.ResetData();
 		// The challenge save file is deleted along with the other data so challenges start over
 		// after the reload.
-		string text = Application.persistentDataPath + "/challenges.bin";
-		if (System.IO.File.Exists(text))
+		string challengesPath = Application.persistentDataPath + "/challenges.bin";
+		if (System.IO.File.Exists(challengesPath))
 		{
-			System.IO.File.Delete(text);
+			System.IO.File.Delete(challengesPath);
 		}
 		SceneManager.LoadScene("Game");
 	}
@@ -1418,8 +1413,7 @@ public class GuiControl : MonoBehaviour
 		}
 		The.gameLogic.gameState = GameState.GameOver;
 		The.gameLogic.gameOverType = type;
-		Vector3 position = The.player.transform.position;
-		if (position.z > Var.bestTravelDistance)
+		if (The.player.transform.position.z > Var.bestTravelDistance)
 		{
 			Var.bestTravelDistance = The.player.transform.position.z;
 		}
@@ -1454,8 +1448,7 @@ public class GuiControl : MonoBehaviour
 			}
 			Var.SaveData();
 		}
-		bool flag = Heyzap.HZIncentivizedAd.IsAvailable();
-		if (!flag)
+		if (!Heyzap.HZIncentivizedAd.IsAvailable())
 		{
 			Heyzap.HZIncentivizedAd.Fetch();
 		}
@@ -1496,9 +1489,9 @@ public class GuiControl : MonoBehaviour
 			Var.coinsEarnedTotal += (int)Var.score;
 			// Wave jumps are every jump that did not come from a ramp. If rampJumps ever exceeded
 			// jumps, this would subtract from the counters.
-			int num = Var.jumps - Var.rampJumps;
-			Var.waveJumps += num;
-			Var.waveJumpsTotal += num;
+			int newWaveJumps = Var.jumps - Var.rampJumps;
+			Var.waveJumps += newWaveJumps;
+			Var.waveJumpsTotal += newWaveJumps;
 
 			The.challanges.CheckGameOverChallanges();
 
@@ -1557,7 +1550,7 @@ public class GuiControl : MonoBehaviour
 			{
 				LeanTween.value(base.gameObject, delegate (float val)
 				{
-					challangeCompleteShipPos.localScale = Vector3.one * (float)val;
+					challangeCompleteShipPos.localScale = Vector3.one * val;
 				}, 0, 1, 0.4f).setEaseOutBack();
 			});
 
@@ -1631,33 +1624,33 @@ public class GuiControl : MonoBehaviour
 				// bands. A run at 0.5 of the distance adds interstitialGain40to60. Reaching 1 or
 				// more adds interstitialGain100 only when the race was finished, otherwise the
 				// 0-20 value.
-				float num = (float)The.player.transform.position.z / Var.levelCompleteDistance;
-				int num2 = Var.interstitialGain0to20;
-				if (num < 0.2f)
+				float progress = The.player.transform.position.z / Var.levelCompleteDistance;
+				int gain = Var.interstitialGain0to20;
+				if (progress < 0.2f)
 				{
-					num2 = Var.interstitialGain0to20;
+					gain = Var.interstitialGain0to20;
 				}
-				else if (num < 0.4f)
+				else if (progress < 0.4f)
 				{
-					num2 = Var.intersitialGain20to40;
+					gain = Var.intersitialGain20to40;
 				}
-				else if (num < 0.6f)
+				else if (progress < 0.6f)
 				{
-					num2 = Var.interstitialGain40to60;
+					gain = Var.interstitialGain40to60;
 				}
-				else if (num < 0.8f)
+				else if (progress < 0.8f)
 				{
-					num2 = Var.interstitialGain60to80;
+					gain = Var.interstitialGain60to80;
 				}
-				else if (num < 1f)
+				else if (progress < 1f)
 				{
-					num2 = Var.interstitialGain80to100;
+					gain = Var.interstitialGain80to100;
 				}
 				else if (The.gameLogic.gameOverType == GameOverType.LoseRace || The.gameLogic.gameOverType == GameOverType.WinRace)
 				{
-					num2 = Var.interstitialGain100;
+					gain = Var.interstitialGain100;
 				}
-				Var.interstitialCount += num2;
+				Var.interstitialCount += gain;
 			}
 			if (The.player.racePosition == 1)
 			{
@@ -1913,9 +1906,9 @@ public class GuiControl : MonoBehaviour
 			this.gameOverBuyCost.text = skinToBuy.price.ToString();
 			this.GameOverBuyDiamondIcon.SetActive(true);
 		}
-		Transform transform = InstantiateBoatOnButton(skinToBuy, gameOverBuyButtonGraphicsHolder);
+		Transform boatPreview = InstantiateBoatOnButton(skinToBuy, gameOverBuyButtonGraphicsHolder);
 		// The shine is centred on the freshly spawned preview, not on the prefab.
-		this.gameOverBuyBoatShine.transform.position = transform.GetComponent<ShipSkin>().graphicsCenter.position;
+		this.gameOverBuyBoatShine.transform.position = boatPreview.GetComponent<ShipSkin>().graphicsCenter.position;
 	}
 
     internal Transform InstantiateBoatOnButton(ShipSkin skin, Transform parent)
@@ -1927,20 +1920,20 @@ public class GuiControl : MonoBehaviour
 		{
             UnityEngine.Object.Destroy(child.gameObject);
 		}
-        Transform skinTransform = ((ShipSkin)UnityEngine.Object.Instantiate(skin, parent)).transform;
+        Transform skinTransform = UnityEngine.Object.Instantiate(skin, parent).transform;
 		skinTransform.localPosition = skin.uiOffset;
 		skinTransform.localRotation = Quaternion.identity;
 		skinTransform.localScale = Vector3.one * skin.uiScale;
-		foreach (Transform gameObject in skinTransform.GetComponentsInChildren<Transform>(true))
+		foreach (Transform descendant in skinTransform.GetComponentsInChildren<Transform>(true))
 		{
 			// Layer 5 is Unity's built-in UI layer, so the UI camera renders the model.
-			gameObject.gameObject.layer = 5;
+			descendant.gameObject.layer = 5;
 		}
-		foreach (MeshRenderer meshes in skinTransform.GetComponentsInChildren<MeshRenderer>(true))
+		foreach (MeshRenderer meshRenderer in skinTransform.GetComponentsInChildren<MeshRenderer>(true))
 		{
 			// Reading materials creates per-renderer copies, so changing the shader here does not
 			// touch the shared boat materials.
-			foreach (Material material in meshes.materials)
+			foreach (Material material in meshRenderer.materials)
 			{
 				material.shader = The.resources.shaders.standardOpaque;
 				material.SetFloat("_Curve", 0f);
@@ -2070,15 +2063,15 @@ public class GuiControl : MonoBehaviour
 		{
 			array[i] = i;
 		}
-		int num = array.Length;
+		int remaining = array.Length;
 
-		while (num > 1)
+		while (remaining > 1)
 		{
-			num--;
-			int num2 = UnityEngine.Random.Range(0, num + 1);
-			int num3 = array[num2];
-			array[num2] = array[num];
-			array[num] = num3;
+			remaining--;
+			int swapIndex = UnityEngine.Random.Range(0, remaining + 1);
+			int swapped = array[swapIndex];
+			array[swapIndex] = array[remaining];
+			array[remaining] = swapped;
 		}
 
 		for (int j = 0; j < array.Length; j++)
@@ -2117,15 +2110,15 @@ public class GuiControl : MonoBehaviour
 		{
 			array[i] = i;
 		}
-		int num = array.Length;
+		int remaining = array.Length;
 
-		while (num > 1)
+		while (remaining > 1)
 		{
-			num--;
-			int num2 = UnityEngine.Random.Range(0, num + 1);
-			int num3 = array[num2];
-			array[num2] = array[num];
-			array[num] = num3;
+			remaining--;
+			int swapIndex = UnityEngine.Random.Range(0, remaining + 1);
+			int swapped = array[swapIndex];
+			array[swapIndex] = array[remaining];
+			array[remaining] = swapped;
 		}
 		for (int j = 0; j < array.Length; j++)
 		{
@@ -2193,7 +2186,7 @@ public class GuiControl : MonoBehaviour
 		{
 			LeanTween.value(base.gameObject, delegate (float val)
 			{
-				this.secondaryCurrencyText.text = Math.GetNumberWithSuffix((double)val, 2, false, Var.suffixSize, false);
+				this.secondaryCurrencyText.text = Math.GetNumberWithSuffix(val, 2, false, Var.suffixSize, false);
 			}, Var.secondCurrency - Var.gemsForAd, Var.secondCurrency, 1.2f).setEaseOutQuad();
 		});
 		if (this.storeMenu.open)
@@ -2217,7 +2210,7 @@ public class GuiControl : MonoBehaviour
 		{
 			LeanTween.value(base.gameObject, delegate (float val)
 			{
-				this.secondaryCurrencyText.text = Math.GetNumberWithSuffix((double)val, 2, false, Var.suffixSize, false);
+				this.secondaryCurrencyText.text = Math.GetNumberWithSuffix(val, 2, false, Var.suffixSize, false);
 			}, Var.secondCurrency - Var.gemsForTime, Var.secondCurrency, 1.2f).setEaseOutQuad();
 		});
 		if (The.guiControl.storeMenu.open)
@@ -2244,7 +2237,7 @@ public class GuiControl : MonoBehaviour
 			{
 				LeanTween.value(base.gameObject, delegate (float val)
 				{
-					this.secondaryCurrencyText.text = Math.GetNumberWithSuffix((double)val, 2, false, Var.suffixSize, false);
+					this.secondaryCurrencyText.text = Math.GetNumberWithSuffix(val, 2, false, Var.suffixSize, false);
 				}, Var.secondCurrency - Var.gemsForFollow, Var.secondCurrency, 1.2f).setEaseOutQuad();
 			});
 			Var.SaveData();
@@ -2279,15 +2272,15 @@ public class GuiControl : MonoBehaviour
 
 	public void ShowFollowPopup(FollowMessage message, int value = 0)
 	{
-		string text = string.Empty;
+		string countSuffix = string.Empty;
 		if (value > 1)
 		{
-			text = " x" + value;
+			countSuffix = " x" + value;
 		}
 		// Font size grows with the combo: 1 gives 60, 2 gives 70, and 3 or more gives 80. The "
 		// xN" suffix appears only above 1.
-		int num = (Mathf.Clamp(value, 1, 3) - 1) * 10;
-		string str = "<size=" + (60 + num) + ">";
+		int extraSize = (Mathf.Clamp(value, 1, 3) - 1) * 10;
+		string sizeTag = "<size=" + (60 + extraSize) + ">";
 		switch (message)
 		{
 			case FollowMessage.Landing:
@@ -2301,8 +2294,7 @@ public class GuiControl : MonoBehaviour
 					{
 						this.perfectText.GetComponent<CanvasGroup>().alpha = val;
 					}, this.perfectText.GetComponent<CanvasGroup>().alpha, 1f, 0.3f).setEaseOutQuad();
-					string text2 = str + "空中翻转" + text + "</size>";
-					this.perfectText.text = text2;
+					this.perfectText.text = sizeTag + "空中翻转" + countSuffix + "</size>";
 					this.closePerfectID = LeanTween.delayedCall(0.8f, () =>
 					{
 						LeanTween.value(base.gameObject, delegate (float val)
@@ -2321,8 +2313,7 @@ public class GuiControl : MonoBehaviour
 					{
 						this.perfectText.GetComponent<CanvasGroup>().alpha = val;
 					}, this.perfectText.GetComponent<CanvasGroup>().alpha, 1f, 0.3f).setEaseOutQuad();
-					string text2 = str + "超级空中\n翻转" + text + "</size>";
-					this.perfectText.text = text2;
+					this.perfectText.text = sizeTag + "超级空中\n翻转" + countSuffix + "</size>";
 					this.closePerfectID = LeanTween.delayedCall(0.8f, () =>
 					{
 						LeanTween.value(base.gameObject, delegate (float val)
@@ -2409,8 +2400,7 @@ public class GuiControl : MonoBehaviour
 			this.primaryCurrencyAnimator.SetTrigger("Flash");
 		}
 		RefreshCurrency();
-		UpgradeButton[] objectsOfType = UnityEngine.Object.FindObjectsOfType<UpgradeButton>();
-		foreach (UpgradeButton upgradeButton in objectsOfType)
+		foreach (UpgradeButton upgradeButton in UnityEngine.Object.FindObjectsOfType<UpgradeButton>())
 		{
 			upgradeButton.Refresh();
 		}
@@ -2529,8 +2519,7 @@ public class GuiControl : MonoBehaviour
 
 	public void LevelUpEffects()
 	{
-		GameEffect gameEffect = Instantiate(levelUpEffect, levelUpEffect.transform.parent);
-		gameEffect.gameObject.SetActive(true);
+		Instantiate(levelUpEffect, levelUpEffect.transform.parent).gameObject.SetActive(true);
 	}
 
 	public void TogglePerfectCheat(bool newValue)
