@@ -21,8 +21,7 @@ namespace gmTerminator{
         /// 逆推获去GameObject全路径
         public static string gmst_getThePath(GameObject theGameObject){
             //-gm
-            string returnP;
-            returnP=gmst_getThePath_temp(theGameObject,theGameObject.name);
+            string returnP=gmst_getThePath_temp(theGameObject,theGameObject.name);
             
             //-gm
             Text theT=theGameObject.GetComponent<Text>();
@@ -49,7 +48,6 @@ namespace gmTerminator{
 
         public static void gmst_showAllPath(){
             //-脚本获取全PATH
-            string iLengthstring = "";
             int modeint = 0;
             // FindObjectsOfTypeAll also returns inactive objects and loaded assets that are not in
             // the scene, such as prefabs, so the list can be longer than the hierarchy.
@@ -58,7 +56,7 @@ namespace gmTerminator{
                 print(modeint + "==gmst_showAllPath==>" + gmst_getThePath(i));
                 modeint++;
             }
-            Debug.Log("-->" + iLengthstring);
+            Debug.Log("-->");
         }
         
         public static void gmst_showAll(){
@@ -293,7 +291,6 @@ namespace gmTerminator{
             // apart from the URL above.
             if (string.IsNullOrEmpty(www.error))
             {
-                var t =  www.texture;
                 theGameOBJ.GetComponent<RawImage>().texture = www.texture;
                 // This resizes the rect to the texture's pixel size, so a 128x64 image gives a
                 // 128x64 button.
