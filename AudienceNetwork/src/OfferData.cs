@@ -37,6 +37,6 @@ public class OfferData : ScriptableObject
 	/// </summary>
 	public bool IsAvailable()
 	{
-		return !(this.skin != null) || !Var.boughtShips.Contains(this.skin.name);
+		return this.skin == null || !Var.boughtShips.Contains(this.skin.name);
 	}
 }

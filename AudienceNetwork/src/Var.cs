@@ -281,8 +281,7 @@ public class Var
             var bFormatter = new BinaryFormatter();
             // A new SaveData is written without CreateSaveData, so the file holds the class's own
             // defaults and none of the current statics.
-            var data = new SaveData();
-            bFormatter.Serialize(stream, data);
+            bFormatter.Serialize(stream, new SaveData());
         }
         // This is set only in memory, after the file is written. The reset file does not carry it.
         score = 0;
@@ -557,9 +556,7 @@ public class Var
             missions[i] = new MissionSaveData(The.missionScreen.missions[i].challenge, The.missionScreen.missions[i].challangeCompleteValue, The.missionScreen.missions[i].complete, The.missionScreen.missions[i].reward);
         }
 
-        CurrentMissions currentMissions = new CurrentMissions(missions);
-
-        bFormatter.Serialize(stream, currentMissions);
+        bFormatter.Serialize(stream, new CurrentMissions(missions));
         stream.Close();
     }
     #endregion

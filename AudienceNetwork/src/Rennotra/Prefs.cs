@@ -16,9 +16,7 @@ namespace Rennotra
         public static System.DateTime TimeFromBinary(string sourceString)
         {
             // A missing key yields the current time.
-            long _temp = Convert.ToInt64(PlayerPrefs.GetString(sourceString, CurrentBinaryTimeString()));
-            DateTime dt = DateTime.FromBinary(_temp);
-            return dt;
+            return DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString(sourceString, CurrentBinaryTimeString())));
         }
 
         public static string CurrentBinaryTimeString()

@@ -20,8 +20,7 @@ namespace Rennotra.Math
         /// </summary>
         public static Vector3 RandomInsideTransform(Transform trans)
         {
-            Vector3 randomPos = RandomInsideBox(Vector3.one);
-            return trans.TransformPoint(randomPos);
+            return trans.TransformPoint(RandomInsideBox(Vector3.one));
         }
 
         /// <summary>
@@ -42,8 +41,7 @@ namespace Rennotra.Math
 
         public static Vector3 RandomInsideBox(Vector3 size, Quaternion rot)
         {
-            Vector3 randomPos = RandomInsideBox(size);
-            return rot * randomPos;
+            return rot * RandomInsideBox(size);
         }
 
         /// <summary>
