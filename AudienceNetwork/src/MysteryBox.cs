@@ -20,26 +20,13 @@ public class MysteryBox : Item
 	{
 		// Because the box runs in edit mode too, its children are cleared on every Awake so the
 		// instance is not duplicated when the scene reloads.
-		IEnumerator enumerator = base.transform.Cast<Transform>().ToList().GetEnumerator();
-		try
+		foreach (Transform child in base.transform.Cast<Transform>().ToList())
 		{
-			while (enumerator.MoveNext())
-			{
-				Transform transform = (Transform)enumerator.Current;
-				UnityEngine.Object.DestroyImmediate(transform.gameObject);
-			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = (enumerator as IDisposable)) != null)
-			{
-				disposable.Dispose();
-			}
+			UnityEngine.Object.DestroyImmediate(child.gameObject);
 		}
 		if (this.createdObject == null)
 		{
-			this.createdObject = (GameObject)UnityEngine.Object.Instantiate(this.boxObject, base.transform);
+			this.createdObject = UnityEngine.Object.Instantiate(this.boxObject, base.transform);
 			this.createdObject.transform.localPosition = Vector3.zero;
 		}
 	}
@@ -53,8 +40,7 @@ public class MysteryBox : Item
 		Var.luckyFindCountTotal++;
 		Var.mysteryBoxCollected = true;
 		Audio.PlayClip(The.sound.luckyFindCollect, 1f);
-		GameEffect obj = (GameEffect)UnityEngine.Object.Instantiate(this.collectEffect, The.player.transform.position, UnityEngine.Quaternion.identity);
-		obj.transform.SetParent(The.player.transform);
+		UnityEngine.Object.Instantiate(this.collectEffect, The.player.transform.position, UnityEngine.Quaternion.identity).transform.SetParent(The.player.transform);
 		UnityEngine.Object.Destroy(base.gameObject);
 	}
 }

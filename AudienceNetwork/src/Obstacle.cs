@@ -36,32 +36,19 @@ public class Obstacle : MonoBehaviour
 	{
 		// Children are cleared on every Awake, in the editor as well, so only one instance of the
 		// obstacle model exists.
-		IEnumerator enumerator = base.transform.Cast<Transform>().ToList().GetEnumerator();
-		try
+		foreach (Transform child in base.transform.Cast<Transform>().ToList())
 		{
-			while (enumerator.MoveNext())
-			{
-				Transform transform = (Transform)enumerator.Current;
-				UnityEngine.Object.DestroyImmediate(transform.gameObject);
-			}
-		}
-		finally
-		{
-			IDisposable disposable;
-			if ((disposable = (enumerator as IDisposable)) != null)
-			{
-				disposable.Dispose();
-			}
+			UnityEngine.Object.DestroyImmediate(child.gameObject);
 		}
 		if (this.createdObject == null)
 		{
-			this.createdObject = (GameObject)UnityEngine.Object.Instantiate(this.obstacleObject, base.transform);
+			this.createdObject = UnityEngine.Object.Instantiate(this.obstacleObject, base.transform);
 			this.createdObject.transform.localPosition = Vector3.zero;
-			Animator componentInChildren = this.createdObject.GetComponent<Animator>();
-			if (componentInChildren)
+			Animator animator = this.createdObject.GetComponent<Animator>();
+			if (animator)
 			{
 				// A random start time keeps neighbouring obstacles from bobbing in sync.
-				componentInChildren.Play("Bob", 0, UnityEngine.Random.value);
+				animator.Play("Bob", 0, UnityEngine.Random.value);
 			}
 			// The current level's mesh and material are swapped in. Any failure, such as no level
 			// loaded in the editor or no renderer, is logged and the prefab's own look is kept.
