@@ -173,19 +173,18 @@ public class MissionObjectUI : MonoBehaviour
 
 	private void CheckAllComplete()
 	{
-		bool flag = true;
-		List<MissionObjectUI> missions = The.missionScreen.missions;
-		foreach (MissionObjectUI missionObjectUI in missions)
+		bool allComplete = true;
+		foreach (MissionObjectUI missionObjectUI in The.missionScreen.missions)
 		{
 			if (!missionObjectUI.complete)
 			{
-				flag = false;
+				allComplete = false;
 				break;
 			}
 		}
 		// The activeSelf check stops the finish effects from firing once per card when several
 		// cards complete together.
-		if (flag && !The.missionScreen.allCompleteEffect.activeSelf)
+		if (allComplete && !The.missionScreen.allCompleteEffect.activeSelf)
 		{
 			The.missionScreen.allCompleteEffect.SetActive(true);
 			The.gameCamera.FinishlineEffects();

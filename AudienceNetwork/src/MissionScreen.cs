@@ -226,8 +226,7 @@ public partial class MissionScreen : MenuScreen
 		int initialDay = DateTime.Now.DayOfYear;
 		while (true)
 		{
-			DateTime time = DateTime.Now;
-			if (newMissionDate > time)
+			if (newMissionDate > DateTime.Now)
 			{
                 // Each field is read from its own subtraction, so the fields can straddle a second
                 // boundary. Hours never exceed 23 because the target is on the same day.
@@ -274,7 +273,7 @@ public partial class MissionScreen : MenuScreen
 			// The counter animates over 0.5 s, from the balance minus pointsGained up to the
 			// current balance. This assumes pointsGained was already added to secondCurrency.
 			secondaryCurrencyFXT += Time.deltaTime / 0.5f;
-			secondaryCurrencyFXValue = Math.Round((double)Mathf.Lerp((float)(Var.secondCurrency - this.pointsGained), (float)Var.secondCurrency, secondaryCurrencyFXT));
+			secondaryCurrencyFXValue = Math.Round(Mathf.Lerp((float)(Var.secondCurrency - this.pointsGained), (float)Var.secondCurrency, secondaryCurrencyFXT));
 			The.guiControl.secondaryCurrencyText.text = Rennotra.Math.Math.GetNumberWithSuffix(secondaryCurrencyFXValue, 2, false, Var.suffixSize, false);
 			yield return null;
 		}
@@ -288,14 +287,14 @@ public partial class MissionScreen : MenuScreen
 	/// </summary>
 	public void GenerateMissions()
 	{
-		foreach (MissionObjectUI current in this.missions)
+		foreach (MissionObjectUI oldMission in this.missions)
 		{
-			UnityEngine.Object.Destroy(current.gameObject);
+			UnityEngine.Object.Destroy(oldMission.gameObject);
 		}
 		this.missions.Clear();
 		for (int i = 0; i < 3; i++)
 		{
-			MissionObjectUI mission = (MissionObjectUI)UnityEngine.Object.Instantiate(this.missionTemplate, this.missionTemplate.transform.position, UnityEngine.Quaternion.identity);
+			MissionObjectUI mission = UnityEngine.Object.Instantiate(this.missionTemplate, this.missionTemplate.transform.position, UnityEngine.Quaternion.identity);
 			mission.transform.SetParent(this.missionHolder);
 			mission.transform.localScale = Vector3.one;
 			mission.gameObject.SetActive(true);

@@ -136,13 +136,7 @@ public class OfferPopup : MenuScreen
 			rewardTypeIcon.sprite = The.resources.sprites.coinIcon;
 			rewardCostIcon.SetActive(true);
 			rewardAmountText.text = Rennotra.Math.Math.GetNumberWithSuffix(rewardAmount, 2, false, -1f, false);
-			Text text2 = rewardCostText;
-			
-			double @var = cost;
-			int sigDigits = 2;
-			float suffixSize = Var.suffixSize;
-			
-			text2.text = Rennotra.Math.Math.GetNumberWithSuffix((float)@var, sigDigits, false, suffixSize, false);
+			rewardCostText.text = Rennotra.Math.Math.GetNumberWithSuffix((float)cost, 2, false, Var.suffixSize, false);
 			// Green marks an affordable trade. Blue still accepts the tap, which then switches to
 			// the gem offer.
 			if (Var.secondCurrency >= cost)
@@ -249,11 +243,7 @@ public class OfferPopup : MenuScreen
 		{
 			LeanTween.value(base.gameObject, delegate(float val)
 			{
-				Text text = target;
-				float num = val;
-				int sigDigits = 2;
-				float suffixSize = Var.suffixSize;
-				text.text = Rennotra.Math.Math.GetNumberWithSuffix(num, sigDigits, false, suffixSize, false);
+				target.text = Rennotra.Math.Math.GetNumberWithSuffix(val, 2, false, Var.suffixSize, false);
 			}, (float)(Var.totalScore - rewardAmount), (float)Var.totalScore, 1.2f).setEaseOutQuad();
 		});
 		Var.SaveData();

@@ -56,12 +56,12 @@ public class OfflineBonus : MonoBehaviour
 		}
 		else
 		{
-			int num = 365;
+			int lastDayOfStoredYear = 365;
 			if (DateTime.IsLeapYear(Var.currentYear))
 			{
-				num = 366;
+				lastDayOfStoredYear = 366;
 			}
-			if (Var.lastDay == num && initialDay == 1)
+			if (Var.lastDay == lastDayOfStoredYear && initialDay == 1)
 			{
 				this.AddDayInARow();
 			}
@@ -99,14 +99,13 @@ public class OfflineBonus : MonoBehaviour
 	/// </summary>
 	private void AddOfflinePoints()
 	{
-		long num = long.Parse(PlayerPrefs.GetString("lastSessionTime", "-1"));
-		if (num == -1L)
+		long lastSessionTime = long.Parse(PlayerPrefs.GetString("lastSessionTime", "-1"));
+		if (lastSessionTime == -1L)
 		{
 			return;
 		}
-		float num2 = (float)((DateTime.Now.ToFileTime() - num) / 10000000L);
-		float num3 = Mathf.Min(24f, num2 / 3600f);
-		this.pointsToGain = (float)Mathf.RoundToInt((float)Var.GetOfflineCoinAmount() * num3);
+		float hoursOffline = Mathf.Min(24f, (float)((DateTime.Now.ToFileTime() - lastSessionTime) / 10000000L) / 3600f);
+		this.pointsToGain = (float)Mathf.RoundToInt(Var.GetOfflineCoinAmount() * hoursOffline);
 		// The session timestamp is reset only when a popup is shown, so time under one coin's
 		// worth keeps adding up.
 		if (pointsToGain >= 1f)

@@ -48,7 +48,7 @@ public class PrefabSpawner : MonoBehaviour {
         if (!prefab)
             return null;
 
-        return SpawnTransform((Transform)prefab);
+        return SpawnTransform(prefab);
     }
 
     /// <summary>
@@ -61,7 +61,7 @@ public class PrefabSpawner : MonoBehaviour {
             return null;
         }
 
-        return SpawnTransform((Transform)prefabList[id]);
+        return SpawnTransform(prefabList[id]);
     }
 
     private Transform SpawnTransform(Transform trans)
@@ -71,7 +71,7 @@ public class PrefabSpawner : MonoBehaviour {
         // takes this object's pose, parent and local scale, and then this spawner is destroyed.
         if (replace)
         {
-            newTransform = Instantiate(trans, transform.position, transform.rotation) as Transform;
+            newTransform = Instantiate(trans, transform.position, transform.rotation);
             newTransform.SetParent(transform.parent);
             newTransform.localScale = transform.localScale;
             Destroy(gameObject);
@@ -142,7 +142,7 @@ public class PrefabSpawner : MonoBehaviour {
                     sca = Vector3.one;
                     break;
             }
-            newTransform = Instantiate(trans, pos, rot) as Transform;
+            newTransform = Instantiate(trans, pos, rot);
             // SetParent keeps the world position and rotation chosen above.
             if (setSparent)
             {

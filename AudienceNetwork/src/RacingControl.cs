@@ -33,12 +33,12 @@ public class RacingControl : MonoBehaviour
         if(racersSpawned < racerCount)
         {
             RaycastHit hit;
-            if(Physics.Raycast(position + new Vector3(0f, 1000f, 0f), Vector3.down, out hit, 3000f, (int)The.gameLogic.waterLayer))
+            if(Physics.Raycast(position + new Vector3(0f, 1000f, 0f), Vector3.down, out hit, 3000f, The.gameLogic.waterLayer))
             {
                 position.y = hit.point.y + 1f;
             }
 
-            GameObject newRacer = (GameObject)Instantiate(botPrefab, position, botPrefab.transform.rotation, racerParent);
+            GameObject newRacer = Instantiate(botPrefab, position, botPrefab.transform.rotation, racerParent);
             racersSpawned++;
 
             if(racersSpawned == racerCount)

@@ -22,7 +22,7 @@ public class RampSpawner : MonoBehaviour
 
 		if(prefab != null)
 		{
-            JumpRamp ramp = (JumpRamp)Instantiate(prefab, this.transform.position, this.transform.rotation);
+            JumpRamp ramp = Instantiate(prefab, this.transform.position, this.transform.rotation);
             ramp.pushMultiplier *= power;
             ramp.gameObject.SetActive(false);
 			ramp.transform.localScale = this.transform.localScale;
