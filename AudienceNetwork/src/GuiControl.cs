@@ -967,14 +967,7 @@ public class GuiControl : MonoBehaviour
 
 	public void PrintDebugConsole(string text)
 	{
-		this.debugConsloeText.text = string.Concat(new object[]
-		{
-			this.debugConsloeText.text,
-			"\n",
-			Time.realtimeSinceStartup,
-			" ",
-			text
-		});
+		this.debugConsloeText.text += "\n" + Time.realtimeSinceStartup + " " + text;
 	}
 
 	public void StartGame()

@@ -73,13 +73,7 @@ public class OfflineBonus : MonoBehaviour
 		Var.currentYear = year;
 		Var.lastDay = initialDay;
 		The.challanges.CheckPlaysDaysCompleteChallenges();
-		Debug.Log(string.Concat(new object[]
-		{
-			"Current: ",
-			initialDay,
-			"Days in a row: ",
-			Var.daysInARow
-		}));
+		Debug.Log("Current: " + initialDay + "Days in a row: " + Var.daysInARow);
 		Var.SaveData();
 	}
 
